@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using Xamarin.Forms;
+using TellaRa.Formats;
+using TellaRa.ViewCells;
+using System.Net.Http;
+using TellaRa.Models;
+using Acr.UserDialogs;
+using System.Threading.Tasks;
+
+namespace TellaRa
+{
+    public class AdvSpecialAwards : TMContentPage
+	{
+		AdvPageData _pageData;
+		TMAdvList LV;
+
+		public AdvSpecialAwards(AdvPageData pageData) : base(true) {
+			_pageData = pageData;
+			LoadToolBar();
+		}
+		protected override void OnAppearing()
+		{
+			base.OnAppearing();
+			LoadPage(_pageData);
+		}
+		private async void LoadToolBar()
+		{
+			var itemDone = new ToolbarItem
+			{
+				Icon = "home.png",
+				Name = "Home",
+				Command = new Command(goHome),
+			};
+
+			var itemAdd = new ToolbarItem
+			{
+				Icon = "add.png",
+				Name = "Add",
+				Command = new Command(AddNew),
+			};
+
+			this.ToolbarItems.Add(itemAdd);
+			this.ToolbarItems.Add(itemDone);
+
+		}
+		private async void goHome()
+		{
+			await Navigation.PopToRootAsync();
+		}
+		private async void AddNew()
+		{
+			Navigation.PushAsync(new AddScoutSpecialAward(_pageData));
+		}
+		private async void LoadPage(AdvPageData pageData)
+		{
+			int index;
+			List<string> item;
+			List<string> itemno;
+			List<NameDateData> AllTheData;
+			NameDateData ndd;
+
+			try
+			{
+				using (var Dialog = UserDialogs.Instance.Loading("Loading"))
+					{
+
+						TMHeader Header = new TMHeader(true);
+						Header.Text = "Special Awards";
+						this.Title = "Special Awards";
+						TMStackLayout layout = new TMStackLayout(true, true);
+
+						await System.Threading.Tasks.Task.Run(() =>
+						{
+							string[] XXXXX = pageData.pageAdv.SpecialAwards.Split('\t');
+
+							item = new List<string>();
+							itemno = new List<string>();
+							for (int i = 0; i < XXXXX.Length; ++i)
+							{
+								if (!string.IsNullOrEmpty(XXXXX[i]))
+								{
+									item.Add(XXXXX[i].Substring(0, XXXXX[i].Length - 9));
+									itemno.Add(XXXXX[i].Substring(XXXXX[i].Length - 9, 8));
+								}
+							}
+
+							AllTheData = new List<NameDateData>();
+							index = 0;
+							for (int j = 0; j < item.Count; j++)
+							{
+								ndd = new NameDateData();
+								ndd.name = item[j];
+								ndd.date = itemno[j];
+								ndd.id = index;
+								ndd.SortString = ndd.name + TSIFunctions.ConvertToSortDate(ndd.date);
+								AllTheData.Add(ndd);
+								index++;
+							}
+
+							List<Models.Changes> newthings;
+							newthings = TSIFunctions.GetItemsFromChanges(pageData.pageScout.TSIRecno, "SpecialAward");
+
+
+							for (int j = 0; j < newthings.Count; j++)
+							{
+								ndd = new NameDateData();
+								ndd.name = newthings[j].Description;
+								ndd.date = newthings[j].Value;
+								ndd.id = item.Count + j;
+								ndd.SortString = ndd.name + TSIFunctions.ConvertToSortDate(ndd.date);
+								ndd.color = Models.Changes.ColorNotUploaded;
+								if (newthings[j].Uploaded)
+								{
+									ndd.color = Models.Changes.ColorUploaded;
+								}
+								AllTheData.Add(ndd);
+							}
+
+							AllTheData.Sort();
+
+							LV = new TMAdvList();
+							LV.ItemTapped += LV_ItemTapped;
+							LV.ItemsSource = AllTheData;
+							layout.Children.Add(LV);
+						});
+						TMLabel uselesslabel = new TMLabel(true);
+						uselesslabel.FontAttributes = FontAttributes.Bold;
+					uselesslabel.Text = pageData.pageScout.Name;
+						TMStackLayout uselesslayout = new TMStackLayout(true, true);
+						
+						uselesslayout.Children.Add(uselesslabel);
+						uselesslayout.Children.Add(Header);
+						uselesslayout.Children.Add(layout);
+						TMStackLayout fulllayout = uselesslayout;
+						Content = fulllayout;
+
+				}
+				}
+			catch (Exception e)
+			{
+				var exc = e.InnerException;
+			}
+
+		}
+
+
+		async void LV_ItemTapped(object sender, ItemTappedEventArgs e)
+		{
+			if (!(e.Item is NameDateData itemTapped)) return;
+			if (itemTapped.color == Models.Changes.ColorNotUploaded || itemTapped.color == Models.Changes.ColorUploaded || itemTapped.date == "__/__/__")
+			{
+				Models.Changes change = new Models.Changes();
+				change.Description = itemTapped.name;
+				change.TSIRecno = _pageData.pageAdv.TSIRecno;
+				change.Item = "SpecialAward";
+				change.ItemNumber = itemTapped.id.ToString();
+				change.Value = itemTapped.date;
+				change.ScoutName = _pageData.pageScout.Name;
+				string isduplicate = TSIFunctions.CheckRecordNumber(change.TSIRecno);
+				if (isduplicate != "")
+				{
+					await DisplayAlert("Important", isduplicate, "OK");
+				}
+				else
+				{
+					ShowPicker(change);
+				}
+				LV.SelectedItem = null;
+			}
+		}
+
+		public void ShowPicker(Models.Changes change)
+		{
+			Navigation.PushAsync(new datepicker(change));
+		}
+
+	}
+}

@@ -1,0 +1,253 @@
+using System;
+using System.Threading.Tasks;
+using System.Linq;
+using System.Collections.Generic;
+using System.Runtime;
+using Acr.UserDialogs;
+using Xamarin.Forms;
+using TellaRa.Formats;
+using TellaRa.Models;
+using TellaRa.ViewCells;
+
+
+namespace TellaRa
+{
+	public class AdvStar : TMContentPage
+	{
+		AdvPageData _pageData;
+		TMAdvList LV;
+
+		public AdvStar (AdvPageData pageData) : base(true)
+		{
+			_pageData = pageData;
+
+			LoadToolBar();
+		}
+
+		protected override void OnAppearing()
+		{
+			base.OnAppearing ();
+
+			Advancement.CheckPage("AdvStar");
+			LoadPage (_pageData);
+		}
+
+		async void LoadToolBar()
+		{
+			ToolbarItems.Add(new ToolbarItem
+				{
+					Icon = "home.png",
+					Name = "Home",
+					Command = new Command(goHome)
+				});
+		}
+
+		async void goHome()
+		{
+			await Navigation.PopToRootAsync();
+		}
+
+
+		async void LoadPage(AdvPageData pageData)
+		{
+			try
+			{
+
+				using (var loading = UserDialogs.Instance.Loading("Loading", null, null, true))
+				{
+
+					var Title = new TMHeader(true)
+					{
+						Text = "Star"
+					};
+					Title.Text = "Star";
+					this.Title = "Star";
+
+
+					// Navigation Row
+					var Header = new TMHeaderGrid();
+					var Previous = new Image();
+					Previous.Source = "Previous.png";
+					var Next = new Image();
+					Next.Source = "Next.png";
+					Next.HorizontalOptions = LayoutOptions.End;
+
+					var PreviousTgr = new TapGestureRecognizer();
+					PreviousTgr.Tapped += async (s, e) => {
+						if (Advancement.CheckPage("AdvFirstClass")) {
+							await Navigation.PopAsync();
+						} else {
+							Advancement._PreviousPage.Add("AdvStar");	// Add Page after check for previous one being visited
+							await Navigation.PushAsync(new AdvFirstClass(_pageData));
+						}
+					};
+					Previous.GestureRecognizers.Add(PreviousTgr);
+
+					var NextTgr = new TapGestureRecognizer();
+					NextTgr.Tapped += async (s, e) => {
+						if (Advancement.CheckPage("AdvLife")) {
+							await Navigation.PopAsync();
+						} else {
+							Advancement._PreviousPage.Add("AdvStar");	// Add Page after check for previous one being visited
+							await Navigation.PushAsync(new AdvLife(_pageData));
+						}
+					};
+					Next.GestureRecognizers.Add(NextTgr);
+
+
+					Header.Children.Add(Previous, 0, 0);
+					Header.Children.Add(Title, 1, 0);
+					Header.Children.Add(Next, 2, 0);
+
+
+					var html = new TMLabel(true)
+					{
+						TextColor = Color.Blue,
+						Text = "see full requirement text",
+						FontSize = 10
+					};
+					var tgr = new TapGestureRecognizer();
+					tgr.Tapped += button_Clicked;
+					html.GestureRecognizers.Add(tgr);
+					
+					var layout = new TMStackLayout(true, true);
+
+					await Task.Run(() =>
+						{
+
+							var AdvLabels = pageData.pageAdvanceLabels.StarNew.Split('\t');
+							var Adv = pageData.pageAdv.StarNew.Split('\t');
+							List<AdvMeritBadge> MBs = AdvMeritBadge.GetAllBadges(true, false);
+							string[] MBMBList = pageData.pageAdv.BadgeList.Split('\t');
+							string[] MBDateList = pageData.pageAdv.DateList.Split('\t');
+							int MBmax = 6;
+
+							List<NameDateData> DataSource = new List<NameDateData>();
+
+							NameDateData ndd = new NameDateData();
+
+							if (!string.IsNullOrEmpty(pageData.pageAdv.MBNeededStar))
+							{
+								var exp = new TMLabel(true)
+								{
+									HorizontalOptions = LayoutOptions.End,
+									Text = pageData.pageAdv.MBNeededStar
+								};
+								layout.Children.Add(exp);
+							}
+
+
+							for (int x = 0; x < MBmax; x++)
+							{
+								ndd = new NameDateData();
+								ndd.name = TSIFunctions.MBLabel(MBs.FirstOrDefault(mb => mb.Number == MBMBList[x]).Name);
+								TMLabel b = new TMLabel(true);
+								ndd.date = TSIFunctions.RDate(MBDateList[x]);
+
+								DataSource.Add(ndd);
+							}
+
+
+							ndd = new NameDateData();
+							ndd.name = "";
+							ndd.date = "";
+							DataSource.Add(ndd);
+
+
+							for (int x = 0; x < AdvLabels.Length; x++)
+							{
+								ndd = new NameDateData();
+								ndd.name = AdvLabels[x];
+								ndd.date = TSIFunctions.RDate(Adv[x]);			// Date earned
+								ndd.id = x;
+								
+								Changes scoutchange = new Changes{ TSIRecno = _pageData.pageAdv.TSIRecno, Item = "StarNew", ItemNumber = ndd.id.ToString()};
+								Changes change = TSIFunctions.CheckChanges(scoutchange, null);
+								if(change!=null)
+								{
+									ndd.color = Changes.ColorNotUploaded;
+									if(change.Uploaded){ndd.color = Changes.ColorUploaded;}
+									ndd.date = change.Value;
+								}
+
+								DataSource.Add(ndd);
+							}
+
+
+							LV = new TMAdvList();
+							LV.ItemTapped += LV_ItemTapped;
+							LV.ItemsSource = DataSource;
+							layout.Children.Add(LV);
+
+
+						});
+					var ScoutName = new TMLabel(true)
+					{
+						FontAttributes = FontAttributes.Bold,
+						Text = pageData.pageScout.Name,
+					};
+
+					var content = new TMStackLayout(true, true);
+					content.Children.Add(ScoutName);
+					content.Children.Add(Header);
+					content.Children.Add(layout);
+					content.Children.Add(html);
+					
+					Content = content;
+				}
+			}
+			catch (Exception e)
+			{
+				var z = e.InnerException;
+			}
+		}
+
+
+		void button_Clicked(object sender, EventArgs e)
+		{
+			Navigation.PushAsync(new AdvRankDetails("star"));
+		}
+
+
+		async void LV_ItemTapped(object sender, ItemTappedEventArgs e)
+		{
+			var item = e.Item as NameDateData;
+			if(item==null){return;}
+
+			if(item.name==""){return;}
+			if(item.name=="____________________MB")
+			{
+				await Navigation.PushAsync(new AdvMeritBadges(_pageData));
+				return;			
+			}
+
+			if(item.color==Changes.ColorNotUploaded || item.color==Changes.ColorUploaded || item.date=="__/__/__")
+			{
+				Changes change = new Changes();
+				change.Description = item.name;
+				change.TSIRecno = _pageData.pageAdv.TSIRecno;
+				change.Item = "StarNew";
+				change.ItemNumber = item.id.ToString();
+				change.Value = item.date;
+				change.ScoutName = _pageData.pageScout.Name;
+				string ret = TSIFunctions.CheckRecordNumber(change.TSIRecno);
+				if(ret != ""){
+					await DisplayAlert("Important",ret,"OK");
+				}else{
+					ShowPicker(change);
+				}
+			}else{
+				return;
+			}
+
+			LV.SelectedItem = null;
+		}
+
+
+		public void ShowPicker(Changes change)
+		{
+			Navigation.PushAsync(new datepicker(change));
+		}
+
+	}
+}

@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace TellaRa.Models
+{
+	public class MenuListView : ListView
+	{
+		public MenuListView ()
+		{
+		}
+
+	}
+}

@@ -1,0 +1,82 @@
+using Acr.UserDialogs;
+using TellaRa.Formats;
+using TellaRa.Models;
+using System;
+using Xamarin.Forms;
+
+namespace TellaRa
+{
+    public class AdvSwimmingEdit : ContentPage
+    {
+        private Picker pickerSwimming;
+
+        public AdvSwimmingEdit(Scout scout)
+        {
+            TMHeader Header = new TMHeader(false);
+            Header.Text = "Scout Swimming Level";
+            StackLayout layout = new TMStackLayout(false, false);
+            TMLabel label2 = new TMLabel(false);
+            label2.Text = "Select Swimming Level:";
+            pickerSwimming = new Picker();
+            pickerSwimming.Title = "Swimming Level";
+            pickerSwimming.VerticalOptions = LayoutOptions.CenterAndExpand;
+            pickerSwimming.Items.Add("Learner");
+            pickerSwimming.Items.Add("Beginner");
+            pickerSwimming.Items.Add("Swimmer");
+            pickerSwimming.SelectedIndex = 0;
+            if (TSIFunctions.IsNumeric(scout.SwimmingLevel))
+            {
+                pickerSwimming.SelectedIndex = Convert.ToInt32(scout.SwimmingLevel);
+            }
+            DatePicker _datepicker = new DatePicker();
+            if (TSIFunctions.IsDate(scout.SwimmingDate))
+            {
+                _datepicker.Date = Convert.ToDateTime(scout.SwimmingDate);
+            }
+            _datepicker.Format = "MM/dd/yy";
+            Button b = new Button();
+            b.Clicked += delegate
+            {
+                Changes change4 = new Changes();
+                change4.ID = 0;
+                change4.TSIRecno = scout.TSIRecno;
+                change4.ScoutName = scout.Name;
+                change4.Item = "ScoutSwimming";
+                change4.ItemNumber = "all";
+                change4.Description = "";
+                change4.Value = "__/__/__";
+                DateChanged(change4);
+            };
+            b.Text = "Clear Date";
+            Button button = new Button();
+            button.Clicked += delegate
+            {
+                Changes change3 = new Changes();
+                change3.ID = 0;
+                change3.TSIRecno = scout.TSIRecno;
+                change3.ScoutName = scout.Name;
+                change3.Item = "ScoutSwimming";
+                change3.ItemNumber = pickerSwimming.SelectedIndex.ToString();
+                change3.Description = pickerSwimming.Items[pickerSwimming.SelectedIndex];
+                change3.Value = _datepicker.Date.ToString("MM/dd/yy");
+                DateChanged(change3);
+            };
+            button.Text = "OK";
+            layout.Children.Add(Header);
+            layout.Children.Add(label2);
+            layout.Children.Add(pickerSwimming);
+            layout.Children.Add(_datepicker);
+            layout.Children.Add(b);
+            layout.Children.Add(button);
+            layout.Spacing = 15.0;
+            base.Content = layout;
+        }
+
+        private void DateChanged(Changes change)
+        {
+            change.Uploaded = false;
+            TSIFunctions.SaveChange(change);
+            Navigation.PopAsync();
+        }
+    }
+}
