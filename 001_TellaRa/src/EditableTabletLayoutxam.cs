@@ -118,7 +118,7 @@ namespace TellaRa
                 {
                     var badgeName = PickerBadges.Items[PickerBadges.SelectedIndex];
                     var pList = repPartials.Where(p => (p.BadgeName == badgeName)).ToList();
-                    var chgList = TELDEVIAFunctions.GetItemsFromChangesByDescription(badgeName,"PartialNEW"); //get active partial badges
+                    var chgList = TSIFunctions.GetItemsFromChangesByDescription(badgeName,"PartialNEW"); //get active partial badges
 
                     //create partial from AdvMeritBadge if scout has one in changes
                     if (chgList.Count > 0)
@@ -131,7 +131,7 @@ namespace TellaRa
                             {
                                 var mb = new Models.PartialMB();
                                 mb.ID = pList.Count + cntAdd + 1;
-                                mb.TELDEVIARecno = item.TELDEVIARecno;
+                                mb.TSIRecno = item.TSIRecno;
                                 mb.BadgeName = item.Description;
                                 mb.BadgeNumber = item.ItemNumber;
                                 mb.ReqtList = mbInfo.Reqts;
@@ -153,12 +153,12 @@ namespace TellaRa
                         foreach (var pMB in pList)
                         {
                             data = new ViewCells.ReportPartialMBData();
-                            var scout = scouts.FirstOrDefault(s => s.TELDEVIARecno == pMB.TELDEVIARecno)?.Name; //find scouts from the list tsirecnos
+                            var scout = scouts.FirstOrDefault(s => s.TSIRecno == pMB.TSIRecno)?.Name; //find scouts from the list tsirecnos
                             if(scout != null)
                             {
                                 data.Name = scout;
                                 data.Id = i++;
-                                data.SortString = pMB.BadgeNumber + "~" + pMB.TELDEVIARecno;
+                                data.SortString = pMB.BadgeNumber + "~" + pMB.TSIRecno;
                                 StringBuilder details = new StringBuilder();
                                 var listReqt = pMB.ReqtList.Split(',').ToList();
                                 var yr = pMB.Year;
@@ -178,11 +178,11 @@ namespace TellaRa
                                     {
                                         //check for changes
                                         var nC = new Models.Changes();
-                                        nC.TELDEVIARecno = pMB.TELDEVIARecno;
+                                        nC.TSIRecno = pMB.TSIRecno;
                                         nC.Item = "Partial";
                                         nC.ItemNumber = pMB.BadgeNumber + "," + k.ToString() + "," + pMB.Year;
                                         nC.Description = pMB.BadgeName;
-                                        var chg = TELDEVIAFunctions.CheckChanges(nC);
+                                        var chg = TSIFunctions.CheckChanges(nC);
                                         if (chg != null)
                                         {
                                             details.Append(listReqt[k] + ", ");
@@ -236,7 +236,7 @@ namespace TellaRa
                     return;
                 var newpMB = new Models.PartialMB();
                 newpMB.ID = pMBs.Count + 1;
-                newpMB.TELDEVIARecno = badgeandRecno[1];
+                newpMB.TSIRecno = badgeandRecno[1];
                 newpMB.BadgeName = badge.Name;
                 newpMB.BadgeNumber = badge.Number;
                 newpMB.ReqtList = badge.Reqts;
@@ -288,7 +288,7 @@ namespace TellaRa
                     var layout = new Formats.TMStackLayout(true, true);
                     await Task.Run(() =>
                     {
-                        var compDates = TELDEVIAFunctions.GetNOACompleteDates(_pageData.pageAdv);
+                        var compDates = TSIFunctions.GetNOACompleteDates(_pageData.pageAdv);
                         var nts = new List<string>();
                         nts = _pageData.pageAdvanceLabels.NOA.Split('\t').ToList();
                         var dataList = new List<ViewCells.NameDateData>();
@@ -302,7 +302,7 @@ namespace TellaRa
                                 data.id = i;
                                 dataList.Add(data);
                                 //update color if the data is uploaded or an uploaded
-                                var eChg = TELDEVIAFunctions.CheckChanges(new Models.Changes { TELDEVIARecno = pageData.pageAdv.TELDEVIARecno, Item = "NOA" + i.ToString(), ItemNumber = "all" });
+                                var eChg = TSIFunctions.CheckChanges(new Models.Changes { TSIRecno = pageData.pageAdv.TSIRecno, Item = "NOA" + i.ToString(), ItemNumber = "all" });
                                 if (eChg != null)
                                 {
                                     data.color = Models.Changes.ColorNotUploaded;
@@ -380,7 +380,7 @@ namespace TellaRa
                     var layout = new Formats.TMStackLayout(true, true);
                     await Task.Run(() =>
                     {
-                        var compDates = TELDEVIAFunctions.GetNovaCompleteDates(_pageData.pageAdv);
+                        var compDates = TSIFunctions.GetNovaCompleteDates(_pageData.pageAdv);
                         var nts = new List<string>();
                         nts = _pageData.pageAdvanceLabels.Nova.Split('\t').ToList();
                         var dataList = new List<ViewCells.NameDateData>();
@@ -394,7 +394,7 @@ namespace TellaRa
                                 data.id = i;
                                 dataList.Add(data);
                                 //update color if the data is uploaded or an uploaded
-                                var eChg = TELDEVIAFunctions.CheckChanges(new Models.Changes { TELDEVIARecno = pageData.pageAdv.TELDEVIARecno, Item = "Nova" + i.ToString(), ItemNumber = "all" });
+                                var eChg = TSIFunctions.CheckChanges(new Models.Changes { TSIRecno = pageData.pageAdv.TSIRecno, Item = "Nova" + i.ToString(), ItemNumber = "all" });
                                 if (eChg != null)
                                 {
                                     data.color = Models.Changes.ColorNotUploaded;

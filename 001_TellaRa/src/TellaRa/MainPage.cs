@@ -226,7 +226,7 @@ namespace TellaRa
 
 		async Task<bool> CheckVersion()
 		{
-			var p = await TELDEVIAFunctions.GetPermissions();
+			var p = await TSIFunctions.GetPermissions();
 			if (p.DatabaseVersion == -1)
 			{
 				bool answer = await DisplayAlert("Sync Database?",
@@ -240,7 +240,7 @@ namespace TellaRa
 				return false;
 			}
 
-			if (!TELDEVIAFunctions.CheckDatabaseversion(p))
+			if (!TSIFunctions.CheckDatabaseversion(p))
 			{
 				await DisplayAlert("App Update", $"Please make sure you have the lastest update for TM Mobile and sync your data to get the latest database changes.", "OK");
 				return false;

@@ -119,26 +119,26 @@ namespace TellaRa
         }
 
 
-        public Scout GetScout(string TELDEVIARecno)
+        public Scout GetScout(string TSIRecno)
         {
             lock (locker)
             {
-                return database.Table<Scout>().FirstOrDefault(x => x.TELDEVIARecno == TELDEVIARecno);
+                return database.Table<Scout>().FirstOrDefault(x => x.TSIRecno == TSIRecno);
             }
         }
-		public Adv GetAdv(string TELDEVIARecno)
+		public Adv GetAdv(string TSIRecno)
 		{
 			lock (locker)
 			{
-				return database.Table<Adv>().FirstOrDefault(x => x.TELDEVIARecno == TELDEVIARecno);
+				return database.Table<Adv>().FirstOrDefault(x => x.TSIRecno == TSIRecno);
 			}
 		}
 
-        public List<PartialMB> GetPartials(string TELDEVIARecno)
+        public List<PartialMB> GetPartials(string TSIRecno)
         {
             lock (locker)
             {
-				return database.Table<PartialMB>().Where(x => x.TELDEVIARecno == TELDEVIARecno).ToList();
+				return database.Table<PartialMB>().Where(x => x.TSIRecno == TSIRecno).ToList();
             }
         }
 

@@ -129,11 +129,11 @@ namespace TellaRa
             var actionSheet = "";
             if (await DisplayAlert("Call or Text", "Would you like to call or text " + number + "?", "Call", "Text"))
             {
-                actionSheet = TELDEVIAFunctions.Call(name, number);
+                actionSheet = TSIFunctions.Call(name, number);
             }
             else
             {
-                actionSheet = TELDEVIAFunctions.Text(number);
+                actionSheet = TSIFunctions.Text(number);
             }
             if (actionSheet != "")
                 await DisplayAlert("error", actionSheet, "OK");
@@ -142,7 +142,7 @@ namespace TellaRa
         #region EmailClicked
         private async void EmailClicked(string email)
         {
-            TELDEVIAFunctions.Email("", "", false, email, null);
+            TSIFunctions.Email("", "", false, email, null);
         }
         #endregion
         #region AddEmail

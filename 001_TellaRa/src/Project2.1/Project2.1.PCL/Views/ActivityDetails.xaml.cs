@@ -60,12 +60,12 @@ namespace TellaRa
 
 		async void deleteact() 
 		{
-			Permissions permissions = await TELDEVIAFunctions.GetPermissions ();
+			Permissions permissions = await TSIFunctions.GetPermissions ();
 
 			if (permissions.Activities.ToUpper () == "WRITE" || permissions.Activities.ToUpper () == "ADD") 
 			{
 
-				if (_activity.TELDEVIARecno == "-1") 
+				if (_activity.TSIRecno == "-1") 
 				{
 					if (await DisplayAlert ("Delete Activity?", "Are you sure you want to delete this Activity?", "Yes", "No"))
 					{
@@ -86,7 +86,7 @@ namespace TellaRa
 		
 		async void EditActivity() 
 		{
-			Permissions permissions = await TELDEVIAFunctions.GetPermissions ();
+			Permissions permissions = await TSIFunctions.GetPermissions ();
 
 			if (permissions.Activities.ToUpper () == "WRITE" || permissions.Activities.ToUpper () == "ADD") 
 			{
@@ -238,7 +238,7 @@ namespace TellaRa
 
 		async void buttonattendance_Clicked(object sender, EventArgs e)
 		{
-			Permissions permissions = await TELDEVIAFunctions.GetPermissions ();
+			Permissions permissions = await TSIFunctions.GetPermissions ();
 
 			if (permissions.Activities.ToUpper () == "NONE")
 				await DisplayAlert ("Password Protected", "Your TroopMaster Web 'UserID' does not have read access to Activities.", "OK");

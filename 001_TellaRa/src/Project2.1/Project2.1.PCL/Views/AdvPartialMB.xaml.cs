@@ -98,9 +98,9 @@ namespace TellaRa
 
 
 			Startlabel = new TMLabel (true);
-			Startlabel.Text = TELDEVIAFunctions.RDate(Partial.StartDate);
-			Changes change = TELDEVIAFunctions.CheckChanges (new Changes {
-				TELDEVIARecno = Partial.TELDEVIARecno,
+			Startlabel.Text = TSIFunctions.RDate(Partial.StartDate);
+			Changes change = TSIFunctions.CheckChanges (new Changes {
+				TSIRecno = Partial.TSIRecno,
 				Item = "Partial", 
 				Description = _partial.BadgeName + " - Started", 
 				ItemNumber = _partial.BadgeNumber + ",START," + _partial.Year,
@@ -125,10 +125,10 @@ namespace TellaRa
 			headerdates.Children.Add (label, 2, 0);
 
 			Lastlabel = new TMLabel (true);
-			Lastlabel.Text = TELDEVIAFunctions.RDate(Partial.LastProgress);
+			Lastlabel.Text = TSIFunctions.RDate(Partial.LastProgress);
 
-			change = TELDEVIAFunctions.CheckChanges (new Changes {
-				TELDEVIARecno = Partial.TELDEVIARecno,
+			change = TSIFunctions.CheckChanges (new Changes {
+				TSIRecno = Partial.TSIRecno,
 				Item = "Partial", 
 				Description = _partial.BadgeName + " - Last Progress", 
 				ItemNumber = _partial.BadgeNumber + ",LAST," + _partial.Year,
@@ -227,12 +227,12 @@ namespace TellaRa
 
 				Changes change2 = new Changes ();
 
-				change2.TELDEVIARecno = Partial.TELDEVIARecno;
+				change2.TSIRecno = Partial.TSIRecno;
 				change2.Item = "Partial";
 				change2.ItemNumber = Partial.BadgeNumber + "," + i.ToString() + "," + _partial.Year;
 				change2.Description = Partial.BadgeName;
 
-				change = TELDEVIAFunctions.CheckChanges (change2, null);
+				change = TSIFunctions.CheckChanges (change2, null);
 
 				if (change != null && change.Value == "True") {
 					cb.Image = "checked.png";
@@ -281,15 +281,15 @@ namespace TellaRa
 		{
 			Changes change = new Changes ();
 			change.Item = "Partial";
-			change.TELDEVIARecno = _partial.TELDEVIARecno;
+			change.TSIRecno = _partial.TSIRecno;
 			change.ItemNumber = _partial.BadgeNumber + ",LAST," + _partial.Year;
 			change.Description = _partial.BadgeName + " - Last Progress";
 			change.ScoutName = _scoutName;
 			change.Value = Lastlabel.Text;
 			change.Uploaded = false;
 
-			TELDEVIAFunctions.SaveChange (change);
-			string recno = TELDEVIAFunctions.CheckRecordNumber (change.TELDEVIARecno);
+			TSIFunctions.SaveChange (change);
+			string recno = TSIFunctions.CheckRecordNumber (change.TSIRecno);
 			if (recno != "")
 				await DisplayAlert ("Important", recno, "OK");
 			else
@@ -300,15 +300,15 @@ namespace TellaRa
 		{
 			Changes change = new Changes ();
 			change.Item = "Partial";
-			change.TELDEVIARecno = _partial.TELDEVIARecno;
+			change.TSIRecno = _partial.TSIRecno;
 			change.ItemNumber = _partial.BadgeNumber + ",START," + _partial.Year;
 			change.Description = _partial.BadgeName + " - Started";
 			change.ScoutName = _scoutName;
 			change.Value = Startlabel.Text;
 			change.Uploaded = false;
 
-			TELDEVIAFunctions.SaveChange (change);
-			string recno = TELDEVIAFunctions.CheckRecordNumber (change.TELDEVIARecno);
+			TSIFunctions.SaveChange (change);
+			string recno = TSIFunctions.CheckRecordNumber (change.TSIRecno);
 			if (recno != "")
 				await DisplayAlert ("Important", recno, "OK");
 			else
@@ -342,13 +342,13 @@ namespace TellaRa
 
 				change.Uploaded = false;
 				change.Item = "Partial";
-				change.TELDEVIARecno = _partial.TELDEVIARecno;
+				change.TSIRecno = _partial.TSIRecno;
 				change.ItemNumber = _partial.BadgeNumber + "," + classID + "," + _partial.Year;
 
 				change.Description = _partial.BadgeName.Replace (" MB", "") + " - Req't " + cbox.Text.Replace(" ", "");
 				change.ScoutName = _scoutName;
 
-				TELDEVIAFunctions.SaveChange (change);
+				TSIFunctions.SaveChange (change);
 			}
 
 			setReqtsOpen ();

@@ -89,8 +89,8 @@ namespace TellaRa
                         for (int i = c1; i <= c2; i++)
                         {
                             data = new NameDateData();
-                            data.name = TELDEVIAFunctions.MBLabel(badges.FirstOrDefault(mb => mb.Number == MBList[i]).Name);
-                            data.date = TELDEVIAFunctions.RDate(DateList[i]);
+                            data.name = TSIFunctions.MBLabel(badges.FirstOrDefault(mb => mb.Number == MBList[i]).Name);
+                            data.date = TSIFunctions.RDate(DateList[i]);
                             NameDateDataList.Add(data);
                         }
 
@@ -103,15 +103,15 @@ namespace TellaRa
                         {
                             data = new NameDateData();
                             data.name = PalmList[i];
-                            data.date = TELDEVIAFunctions.RDate(ResultsList[i]);
+                            data.date = TSIFunctions.RDate(ResultsList[i]);
                             data.id = i;
                             var Change = new Changes()
                             {
-                                TELDEVIARecno = _pageData.pageAdv.TELDEVIARecno,
+                                TSIRecno = _pageData.pageAdv.TSIRecno,
                                 Item = "PalmNew",
                                 ItemNumber = data.id.ToString() + "," + _pageData.pageAdv.CurrentPalmNum.ToString(),
                             };
-                            var change = TELDEVIAFunctions.CheckChanges(Change);
+                            var change = TSIFunctions.CheckChanges(Change);
                             if (change != null)
                             {
                                 data.color = Changes.ColorNotUploaded;
@@ -172,13 +172,13 @@ namespace TellaRa
                     var Change = new Changes()
                     {
                         Description = item.name,
-                        TELDEVIARecno = _pageData.pageAdv.TELDEVIARecno,
+                        TSIRecno = _pageData.pageAdv.TSIRecno,
                         Item = "PalmNew",
                         ItemNumber = item.id.ToString() + "," + _pageData.pageAdv.CurrentPalmNum.ToString(),
                         Value = item.date,
                         ScoutName = _pageData.pageScout.Name
                     };
-                    var recordnumbercheck = TELDEVIAFunctions.CheckRecordNumber(Change.TELDEVIARecno);
+                    var recordnumbercheck = TSIFunctions.CheckRecordNumber(Change.TSIRecno);
                     if (recordnumbercheck != "")
                     {
                         await DisplayAlert("Important", recordnumbercheck, "OK");

@@ -10,7 +10,7 @@ namespace TellaRa.Models
 		[SQLite.PrimaryKey, SQLite.AutoIncrement]
 
 		public int ID { get; set; }
-		public string TELDEVIARecno { get; set; }
+		public string TSIRecno { get; set; }
 
 		public string Scout { get; set; }
 		public string Tenderfoot { get; set; }

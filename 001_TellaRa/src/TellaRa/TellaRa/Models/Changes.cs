@@ -14,7 +14,7 @@ namespace TellaRa.Models
 		[SQLite.PrimaryKey, SQLite.AutoIncrement]
 
 		public int ID { get; set; }
-        public string TELDEVIARecno { get; set; }
+        public string TSIRecno { get; set; }
         public string ScoutName { get; set; }
         public string Item { get; set; }
         public string ItemNumber { get; set; }

@@ -11,7 +11,7 @@ namespace TellaRa.Models
 
 		public int ID { get; set; }
 		public string Type { get; set; }
-		public string TELDEVIARecno { get; set; }    // used to link to scout or member
+		public string TSIRecno { get; set; }    // used to link to scout or member
 		public string WebRecno { get; set; }
 
 		public string ParentRecno { get; set; }

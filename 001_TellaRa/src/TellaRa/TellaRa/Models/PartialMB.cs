@@ -10,7 +10,7 @@ namespace TellaRa.Models
 		[SQLite.PrimaryKey, SQLite.AutoIncrement]
 
 		public int ID { get; set; }
-		public string TELDEVIARecno { get; set; }
+		public string TSIRecno { get; set; }
 		public string BadgeNumber { get; set; }
 		public string BadgeName {get;set;}
 		public string ReqtsComplete { get; set; }

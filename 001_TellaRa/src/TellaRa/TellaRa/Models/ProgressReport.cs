@@ -10,7 +10,7 @@ namespace TellaRa.Models
 		[SQLite.PrimaryKey, SQLite.AutoIncrement]
 
 		public int ID { get; set; }
-		public string TELDEVIARecno { get; set; }
+		public string TSIRecno { get; set; }
 
 		public string Name { get; set; }
 		public string CurrentRank { get; set; }
