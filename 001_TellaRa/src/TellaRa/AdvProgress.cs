@@ -1,9 +1,6 @@
 using System;
 using Xamarin.Forms;
 using TellaRa.Models;
-using TellaRa.Controls;
-using TellaRa.DB;
-using TellaRa.Network;
 using TellaRa.Formats;
 
 namespace TellaRa

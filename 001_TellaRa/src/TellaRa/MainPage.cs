@@ -181,7 +181,7 @@ namespace TellaRa
 
 		void ShowSettingsPage()
 		{
-			this.Navigation.PushAsync(new SettingsPageNew());
+			this.Navigation.PushAsync(new SettingsSelect());
 		}
 
 		void ShowSyncPage()

@@ -27,6 +27,8 @@ namespace TellaRa
             database.CreateTable<Members>();
 			database.CreateTable<MiscLabels>();
 			database.CreateTable<MBC>();
+			database.CreateTable<MeritBadge>();
+			database.CreateTable<MeritBadgeDetail>();
         }
 
 		public IEnumerable<Scout> GetScouts()

@@ -1,9 +1,6 @@
 using System;
 using Xamarin.Forms;
 using TellaRa.Models;
-using TellaRa.Controls;
-using TellaRa.DB;
-using TellaRa.Network;
 using TellaRa.Formats;
 
 namespace TellaRa
@@ -28,12 +25,12 @@ namespace TellaRa
             await Navigation.PopToRootAsync();
         }
 
-        public ScoutMedical(Scout scout) : base(true)
+        public ScoutMedical(Scout scout, string title = "Scout Medical") : base(true)
         {
             LoadToolBar();
             TMHeader header = new TMHeader(true);
-            header.Text = "Scout Medical";
-            Title = "Scout Medical";
+            header.Text = title;
+            Title = title;
             TMStackLayout outerStack = new TMStackLayout(false, true);
 
             TMLabel name;
@@ -48,11 +45,11 @@ namespace TellaRa
             TMLabel contact = new TMLabel(true);
             contact.Text = "Emergency Contact 1: " + scout.Contact1Name;
             outerStack.Children.Add(contact);
-            outerStack.Children.Add(AddPhone("Phone", scout.Contact1Number, scout.Contact1Name));
+            outerStack.Children.Add(AddPhone(this, "Phone", scout.Contact1Number, scout.Contact1Name));
             TMLabel contact2 = new TMLabel(true);
             contact2.Text = "Emergency Contact 2: " + scout.Contact2Name;
             outerStack.Children.Add(contact2);
-            outerStack.Children.Add(AddPhone("Phone", scout.Contact2Number, scout.Contact2Name));
+            outerStack.Children.Add(AddPhone(this, "Phone", scout.Contact2Number, scout.Contact2Name));
 
             line = new TMLabel(true);
             line.Text = " ";
@@ -61,7 +58,7 @@ namespace TellaRa
             TMLabel doctor = new TMLabel(true);
             doctor.Text = "Doctor: " + scout.DoctorName;
             outerStack.Children.Add(doctor);
-            outerStack.Children.Add(AddPhone("Phone", scout.DoctorNumber, scout.DoctorName));
+            outerStack.Children.Add(AddPhone(this, "Phone", scout.DoctorNumber, scout.DoctorName));
 
             line = new TMLabel(true);
             line.Text = " ";
@@ -76,7 +73,7 @@ namespace TellaRa
             TMLabel group = new TMLabel(true);
             group.Text = "Policy Group: " + scout.PolicyGroup;
             outerStack.Children.Add(group);
-            outerStack.Children.Add(AddPhone("Phone", scout.InsuranceNumber, scout.Insurance));
+            outerStack.Children.Add(AddPhone(this, "Phone", scout.InsuranceNumber, scout.Insurance));
 
             line = new TMLabel(true);
             line.Text = " ";
@@ -124,10 +121,10 @@ namespace TellaRa
         #endregion
         #endregion
         #region PhoneClicked
-        private async void PhoneClicked(string name, string number)
+        static async void PhoneClicked(Page page, string name, string number)
         {
             var actionSheet = "";
-            if (await DisplayAlert("Call or Text", "Would you like to call or text " + number + "?", "Call", "Text"))
+            if (await page.DisplayAlert("Call or Text", "Would you like to call or text " + number + "?", "Call", "Text"))
             {
                 actionSheet = TSIFunctions.Call(name, number);
             }
@@ -136,17 +133,17 @@ namespace TellaRa
                 actionSheet = TSIFunctions.Text(number);
             }
             if (actionSheet != "")
-                await DisplayAlert("error", actionSheet, "OK");
+                await page.DisplayAlert("error", actionSheet, "OK");
         }
         #endregion
         #region EmailClicked
-        private async void EmailClicked(string email)
+        static async void EmailClicked(string email)
         {
             TSIFunctions.Email("", "", false, email, null);
         }
         #endregion
         #region AddEmail
-        private TMLabel AddEmail(string Emailaddress)
+        internal static TMLabel AddEmail(string Emailaddress)
         {
             TMLabel daLabel = new TMLabel(true);
             if (Emailaddress == "")
@@ -163,7 +160,7 @@ namespace TellaRa
         }
         #endregion
         #region AddPhone
-        private TMLabel AddPhone(string type, string number, string name)
+        internal static TMLabel AddPhone(Page page, string type, string number, string name)
         {
             TMLabel daLabel = new TMLabel(true);
             if (number == "")
@@ -173,7 +170,7 @@ namespace TellaRa
             var tapGestureRecognizer = new TapGestureRecognizer();
             tapGestureRecognizer.Tapped += (s, e) => {
                 // handle the tap
-                PhoneClicked(name, number);
+                PhoneClicked(page, name, number);
             };
             if (Device.Idiom == TargetIdiom.Phone)
                 daLabel.GestureRecognizers.Add(tapGestureRecognizer);

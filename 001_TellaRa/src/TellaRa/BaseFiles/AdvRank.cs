@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using System.Threading.Tasks;
 using TellaRa.Formats;
 using TellaRa.Models;
-using TellaRa.ContentPages;
 using TellaRa.ViewCells;
 
 namespace TellaRa

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 
 using Xamarin.Forms;
 using TellaRa.Models;
+using Activity = TellaRa.Models.Activity;
 using Flurl.Http;
 using Newtonsoft.Json;
 using Acr.UserDialogs;

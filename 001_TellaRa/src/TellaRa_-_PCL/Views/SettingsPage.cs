@@ -24,7 +24,7 @@ namespace TellaRa
         TMButton saveButton;
         string olduserid;
 
-        public SettingsPage() : base(true)
+        public SettingsPage(string server = null) : base(true)
         {
 
             LoadToolBar();
@@ -34,7 +34,7 @@ namespace TellaRa
             TMStackLayout stack = new TMStackLayout(false, true);
             stack.Children.Add(lblHeader);
             TMLabel lblServer = new TMLabel(true) { Text = "Server:" };
-            stack.Children.Add(lblServer);
+            if (server == null) stack.Children.Add(lblServer);
 
             PickerServer = new TMPicker();
             PickerServer.Title = "Server";
@@ -44,7 +44,8 @@ namespace TellaRa
             PickerServer.Items.Add("TroopMasterWeb3");
             PickerServer.Items.Add("TroopMasterWeb4");
             PickerServer.Items.Add("TroopMasterWeb5");
-            stack.Children.Add(PickerServer);
+            if (server == null) stack.Children.Add(PickerServer);
+            SelectedServer = server;
             PickerServer.SelectedIndexChanged += PickerServer_SelectedIndexChanged;
 
             TMLabel lblCustomer = new TMLabel(true) { Text = "Customer#:" };
@@ -146,7 +147,7 @@ namespace TellaRa
         {
             string pin;
              
-            if (RequirePin.Text == "Require Pin on Start Up")
+            if (RequirePin.Text == "Require Pin on Startup")
             {
                 PromptConfig pc = new PromptConfig();
                 pc.Message = "";
@@ -236,7 +237,7 @@ namespace TellaRa
 
         private async void OnSave(object sender, EventArgs e)
         { 
-            if (PickerServer.SelectedIndex == -1)
+            if (string.IsNullOrEmpty(SelectedServer))
             {
                 await DisplayAlert("Incomplete Settings", "Please select a server", "OK");
                 return;

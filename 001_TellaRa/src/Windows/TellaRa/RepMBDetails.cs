@@ -3,7 +3,6 @@ using SQLite;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TellaRa.Core.Helpers;
 using TellaRa.Formats;
 using TellaRa.ViewCells;
 using Xamarin.Forms;

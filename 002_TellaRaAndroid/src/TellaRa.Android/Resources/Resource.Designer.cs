@@ -1,7 +1,6 @@
 #region Designer generated code
 namespace TellaRa.Droid 
 {
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.2.120")]
 	public partial class Resource 
 	{
 		static Resource()

@@ -34,7 +34,7 @@ namespace TellaRa
                 }
                 else
                 {
-                    meritBadges = AdvMeritBadge.GetAllBadges(export: true, unofficial: false);
+                    meritBadges = AdvMeritBadge.GetAllBadges(includeOutdatedBadges: true, includePreviousYears: false);
                 }
             }
             TMHeader Header = new TMHeader(false);

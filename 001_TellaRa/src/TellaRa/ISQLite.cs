@@ -1,0 +1,9 @@
+using SQLite;
+
+namespace TellaRa
+{
+	public interface ISQLite
+	{
+		SQLiteConnection GetConnection ();
+	}
+}

@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace TellaRa.Formats
+{
+	public class TMLabel : Label
+	{
+		public TMLabel (bool showOnAdult)
+		{
+			TextColor = Color.Black;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace TellaRa.Formats
+{
+	public class TMPicker : Picker
+	{
+	}
+}

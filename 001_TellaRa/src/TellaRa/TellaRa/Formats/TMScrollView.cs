@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace TellaRa.Formats
+{
+	public class TMScrollView : ScrollView
+	{
+		public TMScrollView (bool showOnAdult)
+		{
+			VerticalOptions = LayoutOptions.FillAndExpand;
+		}
+	}
+}
