@@ -97,7 +97,7 @@ namespace TellaRa
 
             if ((await GetSettings()) == false)
                 return;
-            webstringBase = "http://syncservice.example/api/Sync/";
+            webstringBase = Environment.GetEnvironmentVariable("TELLARA_SYNC_URL") ?? "http://syncservice.example/api/Sync/";
 
             if ((await DownloadPermissions()) == false)
                 return;
