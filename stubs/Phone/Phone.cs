@@ -65,7 +65,8 @@ namespace StandInPhone
 		/// <summary>Runs one command line and returns the screen; throws when the app crashed doing it.</summary>
 		public string Do(string command)
 		{
-			Run(() => Command(command.Trim()));
+			_ = Screen;   // numbers the elements as the person sees them
+			Run(Command(command.Trim()));
 			if (errors.Count > 0)
 			{
 				var message = string.Join("\n", errors);
@@ -89,38 +90,61 @@ namespace StandInPhone
 			}
 		}
 
-		void Command(string line)
+		/// <summary>What a command line asks for, as the touch to make; a command that makes no sense throws ArgumentException.</summary>
+		Action Command(string line)
 		{
 			var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
-			if (parts.Length == 0) return;
 			string Arg(int i) => parts.Length > i ? parts[i] : throw new ArgumentException(Help);
 			string Rest(int i) => string.Join(" ", parts.Skip(i));
-			switch (parts[0].ToLowerInvariant())
+			int Number(int i) => int.TryParse(Arg(i), out var n) ? n : throw new ArgumentException(Help);
+			Dialog Pending(bool text = false) => Dialog.Pending.FirstOrDefault(d => !text || d.TakesText) ?? throw new ArgumentException("nothing to answer");
+			switch (parts.FirstOrDefault()?.ToLowerInvariant())
 			{
-				case "tap": Element<View>(Arg(1)).Tap(); break;
+				case null: case "show": return () => { };
+				case "tap": return Element<View>(Arg(1)).Tap;
 				case "type":
 					var target = Element<View>(Arg(1));
-					if (target is Entry entry) entry.Type(Rest(2));
-					else ((Editor)target).Text = Rest(2);
-					break;
-				case "pick": Element<Picker>(Arg(1)).SelectedIndex = int.Parse(Arg(2)); break;
-				case "date": Element<DatePicker>(Arg(1)).Date = DateTime.ParseExact(Arg(2), "MM/dd/yy", null); break;
-				case "time": Element<TimePicker>(Arg(1)).Time = TimeSpan.Parse(Arg(2)); break;
-				case "row": Element<ListView>(Arg(1)).TapRow(int.Parse(Arg(2))); break;
+					if (target is Entry entry) return () => entry.Type(Rest(2));
+					var editor = Element<Editor>(Arg(1));
+					return () => editor.Text = Rest(2);
+				case "pick":
+					var picker = Element<Picker>(Arg(1));
+					var index = Number(2);
+					if (index < 0 || index >= picker.Items.Count) throw new ArgumentException($"picker {Arg(1)} has no item {index}");
+					return () => picker.SelectedIndex = index;
+				case "date":
+					var date = DateTime.TryParseExact(Arg(2), "MM/dd/yy", null, System.Globalization.DateTimeStyles.None, out var d) ? d : throw new ArgumentException("date N MM/dd/yy");
+					var datePicker = Element<DatePicker>(Arg(1));
+					return () => datePicker.Date = date;
+				case "time":
+					var time = TimeSpan.TryParse(Arg(2), out var t) ? t : throw new ArgumentException("time N HH:mm");
+					var timePicker = Element<TimePicker>(Arg(1));
+					return () => timePicker.Time = time;
+				case "row":
+					var list = Element<ListView>(Arg(1));
+					var row = Number(2);
+					if (row < 0 || row >= list.Rows().Count()) throw new ArgumentException($"list {Arg(1)} has no row {row}");
+					return () => list.TapRow(row);
 				case "toolbar":
-					Page.ToolbarItems.First(t => string.Equals(t.Name, Rest(1), StringComparison.OrdinalIgnoreCase)).Activate();
-					break;
-				case "answer": Dialog.Pending.First().Answer(Rest(1)); break;
-				case "cancel": Dialog.Pending.First(d => d.TakesText).Answer(null); break;
-				case "back": Page.Navigation.PopAsync(); break;
-				case "show": break;
+					var item = Page.ToolbarItems.FirstOrDefault(i => string.Equals(i.Name, Rest(1), StringComparison.OrdinalIgnoreCase))
+						?? throw new ArgumentException($"no toolbar item '{Rest(1)}'");
+					return item.Activate;
+				case "answer":
+					var dialog = Pending();
+					if (!dialog.TakesText && !dialog.Buttons.Any(b => string.Equals(b, Rest(1), StringComparison.OrdinalIgnoreCase)))
+						throw new ArgumentException($"no button '{Rest(1)}': " + string.Join(", ", dialog.Buttons));
+					return () => dialog.Answer(Rest(1));
+				case "cancel":
+					var prompt = Pending(true);
+					return () => prompt.Answer(null);
+				case "back": return () => Page.Navigation.PopAsync();
 				default: throw new ArgumentException(Help);
 			}
 		}
 
 		T Element<T>(string number) where T : Element
 		{
-			var index = int.Parse(number) - 1;
+			var index = int.TryParse(number, out var n) ? n - 1 : -1;
 			if (index < 0 || index >= numbered.Count || !(numbered[index] is T element))
 				throw new ArgumentException($"element {number} is not a {typeof(T).Name.ToLowerInvariant()}");
 			return element;
@@ -208,7 +232,8 @@ namespace StandInPhone
 			while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 			{
 				try { Console.Write(phone.Do(line)); }
-				catch (Exception e) { Console.WriteLine("! " + e.Message); }
+				catch (ArgumentException e) { Console.WriteLine("! " + e.Message); }
+				catch (InvalidOperationException) { Console.Write(phone.Screen); }   // the crash is printed already
 			}
 		}
 

@@ -1,0 +1,76 @@
+// Test helpers: the app on a fresh stand-in phone (HOME in a new folder), the sync replacement on a free
+// loopback port, and finding an element on the phone's screen by its text.
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using StandInPhone;
+using SyncService;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TellaRa.Tests
+{
+	public static class TestSupport
+	{
+		// the LanroLix Web 2.0 account of stubs/SyncService/troop.json
+		public const string Customer = "1001", User = "leader", Password = "scout(pass)!";
+
+		/// <summary>The app launched on a phone with no data.</summary>
+		public static Phone NewPhone()
+		{
+			var home = Path.Combine(Path.GetTempPath(), "tellara-test-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(home, "Documents"));   // the Personal folder, where the app keeps TellaRa.db3
+			Environment.SetEnvironmentVariable("HOME", home);
+			return Phone.Start();
+		}
+
+		/// <summary>The sync replacement on a free loopback port, the app pointed at it.</summary>
+		public static SyncServer StartServer()
+		{
+			var probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			var server = SyncServer.Start(port);
+			Environment.SetEnvironmentVariable("TELLARA_SYNC_URL", server.BaseUrl);
+			return server;
+		}
+
+		/// <summary>Settings > LanroLix Web 2.0 Settings filled in and saved (the page's own alerts left for the caller).</summary>
+		public static string SaveSettings(this Phone phone, string customer, string user, string password, string site = "LanroLix Web 2.0 Settings")
+		{
+			phone.Do("toolbar Settings");
+			phone.Tap(site);
+			if (phone.Screen.Contains("** Settings:")) phone.Do("answer OK");
+			phone.Do($"type {phone.Find("Customer#:") + 1} {customer}");
+			phone.Do($"type {phone.Find("UserID:") + 1} {user}");
+			phone.Do($"type {phone.Find("Password:") + 1} {password}");
+			return phone.Tap("Save Changes");
+		}
+
+		/// <summary>A phone whose settings are saved for the account and that has synced once: back on the main page.</summary>
+		public static Phone SyncedPhone(string customer = Customer, string user = User, string password = Password)
+		{
+			var phone = NewPhone();
+			Assert.Contains("New UserID", phone.SaveSettings(customer, user, password));
+			phone.Do("answer Yes");
+			Assert.Contains("Sync Complete", phone.Tap("SyncBoard.png"));
+			phone.Do("answer OK");
+			phone.Do("toolbar Home");
+			return phone;
+		}
+
+		/// <summary>The number of the first element whose line holds the text.</summary>
+		public static int Find(this Phone phone, string text)
+		{
+			var line = phone.Screen.Split('\n').FirstOrDefault(l => l.Length > 0 && char.IsDigit(l[0]) && l.Contains(text))
+				?? throw new Xunit.Sdk.XunitException($"no element '{text}' on:\n{phone.Screen}");
+			return int.Parse(line.Split(' ')[0]);
+		}
+
+		public static string Tap(this Phone phone, string text) => phone.Do($"tap {phone.Find(text)}");
+	}
+}
