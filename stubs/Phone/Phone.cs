@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -35,6 +36,8 @@ namespace StandInPhone
 		{
 			var phone = new Phone();
 			Dialog.Pending.Clear();
+			// the phone's locale: a US phone, as the app's dates (MM/dd/yy) and times expect
+			CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("en-US");
 			Console.SetOut(new Tee(phone));
 			var launcher = AppAssemblies().SelectMany(a => a.GetTypes())
 				.First(t => t.GetCustomAttribute<Android.App.ActivityAttribute>()?.MainLauncher == true);

@@ -5,6 +5,9 @@ using Android.Provider;
 using Android.Telephony;
 using System;
 using System.Collections.Generic;
+using Xamarin.Forms;
+
+[assembly: Dependency(typeof(TellaRa.Droid.PhoneService))]
 
 namespace TellaRa.Droid
 {

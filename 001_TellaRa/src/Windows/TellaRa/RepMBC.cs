@@ -93,7 +93,7 @@ namespace TellaRa
 				{
 					if (await DisplayAlert("Send Email", "Would you like to email " + item.SortString + "?", "Yes", "No"))
 					{
-						TSIFunctions.Email("", "", false, item.Details, null);
+						TSIFunctions.Email("", "", false, item.SortString, null);
 					}
 				}
 			}

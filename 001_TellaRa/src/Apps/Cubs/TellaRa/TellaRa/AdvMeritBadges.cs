@@ -84,7 +84,7 @@ namespace TellaRa
 								if (checkMB[i].Number == badges[k])
 								{
 									namedate.date = datesarr[k];
-									namedate.id = k;
+									namedate.id = Convert.ToInt32(checkMB[i].Number);
 									lookingForDate = k;
 									break;
 								}
