@@ -15,8 +15,7 @@ namespace TellaRa.Tests
 		static string OpenActivity(StandInPhone.Phone phone, string title)
 		{
 			if (!phone.Screen.StartsWith("== Activity Management")) OpenActivities(phone);
-			var rows = phone.Screen.Split('\n').Where(l => l.StartsWith("    row ")).ToList();
-			return phone.Do($"row {phone.Find("list (")} {rows.FindIndex(r => r.Contains(title))}");
+			return phone.TapRow(title);
 		}
 
 		[Fact]

@@ -18,7 +18,7 @@ namespace TellaRa.Tests
 			foreach (var name in new[] { "Daniel Carter", "Maria Reyes", "Robert Kim", "Sarah Bennett" })
 				Assert.Contains(name, screen);
 
-			TapRow(phone, "Daniel Carter");
+			phone.TapRow("Daniel Carter");
 			screen = phone.Tap("PersonalAdultBoard.png");
 			Assert.StartsWith("== Adult Personal ==", screen);
 			foreach (var text in new[] { "BSA ID: 40012201", "Spouse: Emily Carter", "12 Cedar Lane", "Maple Falls, WA 98244",
@@ -46,7 +46,7 @@ namespace TellaRa.Tests
 			using var phone = TestSupport.SyncedPhone();
 			SetPermissions(p => { p.AdultPersonal = "NONE"; p.AdultMedical = false; });
 			phone.Tap("leader300w.png");
-			TapRow(phone, "Daniel Carter");
+			phone.TapRow("Daniel Carter");
 
 			var screen = phone.Tap("PersonalAdultBoard.png");
 			Assert.Contains("Cell: 555-0111", screen);
@@ -74,7 +74,7 @@ namespace TellaRa.Tests
 			Assert.Contains("Mason Reyes | Beginner  --  06/14/26", screen);
 
 			Pick(phone, "Swimming Level", "All Levels");
-			TapRow(phone, "Owen Patel");
+			phone.TapRow("Owen Patel");
 			Pick(phone, "Swimming Level", "Beginner");
 			phone.Do($"date {phone.Find("date ")} 05/01/26");
 			Assert.Contains("Owen Patel | Beginner  --  05/01/26", phone.Tap("\"OK\""));
@@ -98,7 +98,7 @@ namespace TellaRa.Tests
 
 			phone.Do("back");
 			Assert.Contains("Camping*  (2024)", phone.Tap("ReportMBDetails.png"));
-			Assert.Contains("label \"Camping* (2024)\"", TapRow(phone, "Camping*  (2024)"));
+			Assert.Contains("label \"Camping* (2024)\"", phone.TapRow("Camping*  (2024)"));
 
 			phone.Do("back");
 			phone.Do("back");
@@ -106,7 +106,7 @@ namespace TellaRa.Tests
 			screen = Pick(phone, "Badges", "Camping*");
 			Assert.Contains("list (1 rows)", screen);
 			Assert.Contains("row 0: Helen Park | Youth Protection: 02/14/26\nhelen.park@mail.example", screen);
-			Assert.Contains("** Send Email: Would you like to email helen.park@mail.example?", TapRow(phone, "Helen Park"));
+			Assert.Contains("** Send Email: Would you like to email helen.park@mail.example?", phone.TapRow("Helen Park"));
 			phone.Do("answer Yes");
 			Assert.Equal("e-mail to helen.park@mail.example subject \"\" (text/plain): ", phone.Printed.Single());
 		}
@@ -118,10 +118,10 @@ namespace TellaRa.Tests
 			using var phone = TestSupport.SyncedPhone();
 			phone.Tap("MiscSign.png");
 			phone.Tap("SMSBoard.png");
-			TapRow(phone, "Ethan Brooks");
-			TapRow(phone, "Liam Carter");
-			TapRow(phone, "Sarah Bennett");
-			var screen = TapRow(phone, "Sarah Bennett");   // a second tap takes her off again
+			phone.TapRow("Ethan Brooks");
+			phone.TapRow("Liam Carter");
+			phone.TapRow("Sarah Bennett");
+			var screen = phone.TapRow("Sarah Bennett");   // a second tap takes her off again
 			Assert.Contains("Ethan Brooks (blue)", screen);
 			Assert.DoesNotContain("Sarah Bennett (blue)", screen);
 			phone.Do($"type {phone.Find("editor")} Meeting moved to 7pm");
@@ -130,8 +130,8 @@ namespace TellaRa.Tests
 
 			phone.Printed.Clear();
 			phone.Tap("EmailBoard.png");
-			TapRow(phone, "Ethan Brooks");
-			TapRow(phone, "Liam Carter");
+			phone.TapRow("Ethan Brooks");
+			phone.TapRow("Liam Carter");
 			phone.Do($"type {phone.Find("entry")} Campout");
 			phone.Do($"type {phone.Find("editor")} Bring tents");
 			phone.Tap("\"Send\"");
@@ -161,13 +161,6 @@ namespace TellaRa.Tests
 			var permissions = App.Database.GetPermissions().Single();
 			change(permissions);
 			App.Database.SaveItem(permissions);
-		}
-
-		static string TapRow(Phone phone, string text)
-		{
-			var row = Regex.Match(phone.Screen, @"row (\d+): " + Regex.Escape(text));
-			Assert.True(row.Success, $"no row '{text}' on:\n{phone.Screen}");
-			return phone.Do($"row {phone.Find("list (")} {row.Groups[1].Value}");
 		}
 
 		static string Pick(Phone phone, string picker, string item)

@@ -16,20 +16,15 @@ namespace TellaRa.Tests
 		static string Open(Phone phone, string scout, string tile = null)
 		{
 			phone.Tap("ScoutManagement300w.png");
-			phone.Do($"row 2 {RowOf(phone, scout)}");
+			phone.TapRow(scout);
 			var screen = phone.Do("answer Advancement");
 			return tile == null ? screen : phone.Tap(tile);
 		}
 
-		static int RowOf(Phone phone, string text) =>
-			phone.Screen.Split('\n').Where(l => l.StartsWith("    row ")).ToList().FindIndex(r => r.Contains(text));
-
-		static string TapRow(Phone phone, string text) => phone.Do($"row {phone.Find("list (")} {RowOf(phone, text)}");
-
 		/// <summary>Taps the row, sets the date on the date picker and confirms.</summary>
 		static string DateRow(Phone phone, string row, string date)
 		{
-			TapRow(phone, row);
+			phone.TapRow(row);
 			phone.Do($"date 2 {date}");
 			return phone.Tap("\"OK\"");
 		}
@@ -61,13 +56,13 @@ namespace TellaRa.Tests
 			phone.Tap("TenderfootBoard.png");
 
 			// dated by the web site: no date picker
-			Assert.StartsWith("== Tenderfoot ==", TapRow(phone, "1a Camping gear"));
+			Assert.StartsWith("== Tenderfoot ==", phone.TapRow("1a Camping gear"));
 
 			Assert.Contains("2b Food safety | 12/01/26 " + Green, DateRow(phone, "2b Food safety", "12/01/26"));
 			var change = Change("106", "TenderfootNew");
 			Assert.Equal(("12/01/26", "2b Food safety"), (change.Value, change.Description));
 
-			TapRow(phone, "2b Food safety");
+			phone.TapRow("2b Food safety");
 			Assert.Contains("2b Food safety | __/__/__ " + Green, phone.Tap("Clear Date"));
 			Assert.Equal("__/__/__", Change("106", "TenderfootNew").Value);
 		}
@@ -105,7 +100,7 @@ namespace TellaRa.Tests
 			Assert.Contains("row 0: Animal Science (2025) | Complete: ", screen);
 			Assert.Equal("18", Change("103", "PartialNEW").ItemNumber);
 
-			Assert.Contains("Animal Science (2025) 0%", TapRow(phone, "Animal Science"));
+			Assert.Contains("Animal Science (2025) 0%", phone.TapRow("Animal Science"));
 			Assert.Contains("[checked.png] " + Green, phone.Tap("button \"1 "));
 			Assert.Equal(("18,0,2025", "True"), (Change("103", "Partial").ItemNumber, Change("103", "Partial").Value));
 			Assert.Contains("row 0: Animal Science (2025) | Complete: 1 ", phone.Do("back"));
@@ -115,23 +110,10 @@ namespace TellaRa.Tests
 		public void PartialMeritBadgeDetailsShowTheSyncedRequirements()
 		{
 			using var server = TestSupport.StartServer();
-			using var phone = TestSupport.NewPhone();
-			// the old site's account: the sync stores merit badge details
-			phone.Do("toolbar Settings");
-			phone.Tap("\"LanroLix Web Settings\"");
-			phone.Do("answer OK");
-			phone.Do($"pick {phone.Find("picker \"Server\"")} 2");
-			phone.Do($"type {phone.Find("Customer#:") + 1} 2002");
-			phone.Do($"type {phone.Find("UserID:") + 1} oldtimer");
-			phone.Do($"type {phone.Find("Password:") + 1} knots & hitches");
-			Assert.Contains("New UserID", phone.Tap("Save Changes"));
-			phone.Do("answer Yes");
-			Assert.Contains("Sync Complete", phone.Tap("SyncBoard.png"));
-			phone.Do("answer OK");
-			phone.Do("toolbar Home");
+			using var phone = TestSupport.OldSitePhone();   // the old site's sync stores merit badge details
 
 			Open(phone, "Ethan Brooks", "PartialMBs.png");
-			TapRow(phone, "Camping*");
+			phone.TapRow("Camping*");
 			var screen = phone.Tap("button \"Camping* (2024)");
 			Assert.StartsWith("== MB Reqt's ==", screen);
 			Assert.Contains("label \"Camping* (2024)\"", screen);
@@ -157,14 +139,14 @@ namespace TellaRa.Tests
 			using var server = TestSupport.StartServer();
 			using var phone = TestSupport.SyncedPhone();
 			Open(phone, "Ethan Brooks", "NOABoard.png");
-			TapRow(phone, "Camping");
+			phone.TapRow("Camping");
 			Assert.Contains("Earn First Class rank | 12/02/26 " + Green, DateRow(phone, "Earn First Class rank", "12/02/26"));
 			Assert.Contains("row 0: Camping | __/__/__ " + Green, phone.Do("back"));
 			Assert.Equal("12/02/26", Change("103", "NOA0").Value);
 
 			phone.Do("back");
 			phone.Tap("NovaBoard.png");
-			TapRow(phone, "Whoosh!");
+			phone.TapRow("Whoosh!");
 			Assert.Contains("3 Related merit badge | 12/05/26 " + Green, DateRow(phone, "3 Related merit badge", "12/05/26"));
 			Assert.Equal("12/05/26", Change("103", "Nova2").Value);
 		}

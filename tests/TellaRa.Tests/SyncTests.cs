@@ -21,7 +21,7 @@ namespace TellaRa.Tests
 			var server = TestSupport.StartServer();
 			try
 			{
-				using var phone = PhoneSteps.OldSitePhone();
+				using var phone = TestSupport.OldSitePhone();
 				string ViewChanges() { var screen = phone.ViewChanges(); phone.Do("toolbar Home"); return screen; }
 				var troop = server.Snapshot();
 				Assert.Equal(troop["scoutList"].Count(), App.Database.GetScouts().Count());
@@ -138,7 +138,7 @@ namespace TellaRa.Tests
 		public void ChangesTheDownloadDoesNotShowStayAsUploaded()
 		{
 			using var server = TestSupport.StartServer();   // old site: changes kept for approval
-			using var phone = PhoneSteps.OldSitePhone();
+			using var phone = TestSupport.OldSitePhone();
 			foreach (var change in EachKind())
 				TSIFunctions.SaveChange(change);
 
@@ -162,25 +162,6 @@ namespace TellaRa.Tests
 	// Steps on the phone shared by the sync and logic tests
 	static class PhoneSteps
 	{
-		/// <summary>Settings of the old site (TroopMasterWeb3, changes kept for approval) saved, synced once, on the main page.</summary>
-		public static Phone OldSitePhone()
-		{
-			var phone = TestSupport.NewPhone();
-			phone.Do("toolbar Settings");
-			phone.Tap("\"LanroLix Web Settings\"");
-			phone.Do("answer OK");
-			phone.Do($"pick {phone.Find("picker \"Server\"")} 2");
-			phone.Do($"type {phone.Find("Customer#:") + 1} 2002");
-			phone.Do($"type {phone.Find("UserID:") + 1} oldtimer");
-			phone.Do($"type {phone.Find("Password:") + 1} knots & hitches");
-			Assert.Contains("New UserID", phone.Tap("Save Changes"));
-			phone.Do("answer Yes");
-			Assert.Contains("Sync Complete", phone.Tap("SyncBoard.png"));
-			phone.Do("answer OK");
-			phone.Do("toolbar Home");
-			return phone;
-		}
-
 		/// <summary>From the main page: Sync; the screen with the alert the sync ended with; back on the main page.</summary>
 		public static string Sync(this Phone phone)
 		{
@@ -217,22 +198,6 @@ namespace TellaRa.Tests
 		public static string[] Rows(string screen) => screen.Split('\n').Where(l => l.StartsWith("    row "))
 			.Select(l => l.Substring(l.IndexOf(": ") + 2)).ToArray();
 
-		/// <summary>Taps the first list row holding the text.</summary>
-		public static void TapRow(this Phone phone, string text)
-		{
-			int list = 0;
-			foreach (var line in phone.Screen.Split('\n'))
-			{
-				if (line.Length > 0 && char.IsDigit(line[0]) && line.Contains(" list ("))
-					list = int.Parse(line.Split(' ')[0]);
-				else if (line.StartsWith("    row ") && line.Contains(text))
-				{
-					phone.Do($"row {list} {line.Substring(8, line.IndexOf(':') - 8)}");
-					return;
-				}
-			}
-			throw new Xunit.Sdk.XunitException($"no row '{text}' on:\n{phone.Screen}");
-		}
 
 		/// <summary>The sync replacement started again from a copy of its troop as edited (e.g. a change approved on the web site).</summary>
 		public static SyncServer Restart(SyncServer server, Action<JObject> edit)

@@ -63,6 +63,25 @@ namespace TellaRa.Tests
 			return phone;
 		}
 
+		/// <summary>A phone set up for the older site (TroopMasterWeb3: changes kept for approval) that has synced once: back on the main page.</summary>
+		public static Phone OldSitePhone()
+		{
+			var phone = NewPhone();
+			phone.Do("toolbar Settings");
+			phone.Tap("\"LanroLix Web Settings\"");
+			phone.Do("answer OK");
+			phone.Do($"pick {phone.Find("picker \"Server\"")} 2");
+			phone.Do($"type {phone.Find("Customer#:") + 1} 2002");
+			phone.Do($"type {phone.Find("UserID:") + 1} oldtimer");
+			phone.Do($"type {phone.Find("Password:") + 1} knots & hitches");
+			Assert.Contains("New UserID", phone.Tap("Save Changes"));
+			phone.Do("answer Yes");
+			Assert.Contains("Sync Complete", phone.Tap("SyncBoard.png"));
+			phone.Do("answer OK");
+			phone.Do("toolbar Home");
+			return phone;
+		}
+
 		/// <summary>The number of the first element whose line holds the text.</summary>
 		public static int Find(this Phone phone, string text)
 		{
@@ -72,5 +91,19 @@ namespace TellaRa.Tests
 		}
 
 		public static string Tap(this Phone phone, string text) => phone.Do($"tap {phone.Find(text)}");
+
+		/// <summary>Taps the first list row holding the text.</summary>
+		public static string TapRow(this Phone phone, string text)
+		{
+			int list = 0;
+			foreach (var line in phone.Screen.Split('\n'))
+			{
+				if (line.Length > 0 && char.IsDigit(line[0]) && line.Contains(" list ("))
+					list = int.Parse(line.Split(' ')[0]);
+				else if (line.StartsWith("    row ") && line.Contains(text))
+					return phone.Do($"row {list} {line.Substring(8, line.IndexOf(':') - 8)}");
+			}
+			throw new Xunit.Sdk.XunitException($"no row '{text}' on:\n{phone.Screen}");
+		}
 	}
 }
