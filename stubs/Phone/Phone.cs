@@ -107,7 +107,7 @@ namespace StandInPhone
 				case "tap": return Element<View>(Arg(1)).Tap;
 				case "type":
 					var target = Element<View>(Arg(1));
-					if (target is Entry entry) return () => entry.Type(Rest(2));
+					if (target is Entry entry) return () => entry.Text = Rest(2);
 					var editor = Element<Editor>(Arg(1));
 					return () => editor.Text = Rest(2);
 				case "pick":
@@ -176,7 +176,7 @@ namespace StandInPhone
 
 		void Show(Element element, StringBuilder text)
 		{
-			if (element == null || element is View hidden && !hidden.IsVisible) return;
+			if (element == null) return;
 			var line = Describe(element);
 			if (line != null)
 			{

@@ -23,7 +23,6 @@ namespace Xamarin.Forms
 		readonly List<(BindableProperty property, string path)> bindings = new List<(BindableProperty, string)>();
 
 		public string ClassId { get; set; }
-		public Element Parent { get; internal set; }
 
 		/// <summary>The children a BindingContext flows to, and that the phone shows.</summary>
 		public virtual IEnumerable<Element> LogicalChildren => Enumerable.Empty<Element>();
@@ -68,10 +67,7 @@ namespace Xamarin.Forms
 		public LayoutOptions VerticalOptions { get; set; }
 		public Color BackgroundColor { get; set; } = Color.Default;
 		public double HeightRequest { get; set; } = -1;
-		public double WidthRequest { get; set; } = -1;
 		public Thickness Margin { get; set; }
-		public bool IsVisible { get; set; } = true;
-		public bool IsEnabled { get; set; } = true;
 		public IList<GestureRecognizer> GestureRecognizers { get; } = new List<GestureRecognizer>();
 		internal int Row, Column;
 
@@ -105,8 +101,6 @@ namespace Xamarin.Forms
 		public string Text { get; set; }
 		public Color TextColor { get; set; } = Color.Default;
 		public FileImageSource Image { get; set; }
-		public FontAttributes FontAttributes { get; set; }
-		public double FontSize { get; set; }
 		public event EventHandler Clicked;
 
 		public void Click() => Clicked?.Invoke(this, EventArgs.Empty);
@@ -116,10 +110,7 @@ namespace Xamarin.Forms
 	public class Entry : View
 	{
 		public string Text { get; set; }
-		public string Placeholder { get; set; }
 		public bool IsPassword { get; set; }
-		public event EventHandler Completed;
-		public void Type(string text) { Text = text; Completed?.Invoke(this, EventArgs.Empty); }
 	}
 
 	public class Editor : View
@@ -146,12 +137,7 @@ namespace Xamarin.Forms
 		}
 	}
 
-	public class DateChangedEventArgs : EventArgs
-	{
-		public DateTime OldDate { get; }
-		public DateTime NewDate { get; }
-		public DateChangedEventArgs(DateTime oldDate, DateTime newDate) { OldDate = oldDate; NewDate = newDate; }
-	}
+	public class DateChangedEventArgs : EventArgs { }
 
 	public class DatePicker : View
 	{
@@ -166,7 +152,7 @@ namespace Xamarin.Forms
 			{
 				var old = date;
 				date = value.Date;
-				if (old != date) DateSelected?.Invoke(this, new DateChangedEventArgs(old, date));
+				if (old != date) DateSelected?.Invoke(this, new DateChangedEventArgs());
 			}
 		}
 	}
@@ -242,9 +228,8 @@ namespace Xamarin.Forms
 
 	public class ItemTappedEventArgs : EventArgs
 	{
-		public object Group { get; }
 		public object Item { get; }
-		public ItemTappedEventArgs(object group, object item) { Group = group; Item = item; }
+		public ItemTappedEventArgs(object item) { Item = item; }
 	}
 
 	public class ListView : View
@@ -273,7 +258,7 @@ namespace Xamarin.Forms
 		{
 			var item = (ItemsSource ?? Enumerable.Empty<object>()).Cast<object>().ElementAt(index);
 			SelectedItem = item;
-			ItemTapped?.Invoke(this, new ItemTappedEventArgs(null, item));
+			ItemTapped?.Invoke(this, new ItemTappedEventArgs(item));
 		}
 
 		class TextCellFallback : ViewCell
@@ -300,9 +285,7 @@ namespace Xamarin.Forms
 	{
 		public FileImageSource Icon { get; set; }
 		public string Name { get; set; }
-		public string Text { get => Name; set => Name = value; }
 		public ICommand Command { get; set; }
-		public event EventHandler Clicked;
-		public void Activate() { Command?.Execute(null); Clicked?.Invoke(this, EventArgs.Empty); }
+		public void Activate() => Command?.Execute(null);
 	}
 }

@@ -28,7 +28,6 @@ namespace Xamarin.Forms
 		Task<Page> PopAsync();
 		Task PopToRootAsync();
 		void RemovePage(Page page);
-		IReadOnlyList<Page> NavigationStack { get; }
 	}
 
 	public class Page : Element
@@ -71,14 +70,12 @@ namespace Xamarin.Forms
 		}
 
 		public Page CurrentPage => Stack.Pages.Last();
-		public Page RootPage => Stack.Pages.First();
 
 		internal class PageStack : INavigation
 		{
 			readonly NavigationPage owner;
 			internal readonly List<Page> Pages = new List<Page>();
 			public PageStack(NavigationPage owner) { this.owner = owner; }
-			public IReadOnlyList<Page> NavigationStack => Pages;
 
 			internal void Push(Page page) { page.Host = owner; Pages.Add(page); }
 

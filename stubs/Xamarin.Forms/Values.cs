@@ -49,10 +49,8 @@ namespace Xamarin.Forms
 		public static readonly LayoutOptions Start = new LayoutOptions { Name = "Start" };
 		public static readonly LayoutOptions Center = new LayoutOptions { Name = "Center" };
 		public static readonly LayoutOptions End = new LayoutOptions { Name = "End" };
-		public static readonly LayoutOptions Fill = new LayoutOptions { Name = "Fill" };
 		public static readonly LayoutOptions StartAndExpand = new LayoutOptions { Name = "StartAndExpand" };
 		public static readonly LayoutOptions CenterAndExpand = new LayoutOptions { Name = "CenterAndExpand" };
-		public static readonly LayoutOptions EndAndExpand = new LayoutOptions { Name = "EndAndExpand" };
 		public static readonly LayoutOptions FillAndExpand = new LayoutOptions { Name = "FillAndExpand" };
 	}
 
@@ -62,10 +60,8 @@ namespace Xamarin.Forms
 	{
 		public double Value;
 		public GridUnitType GridUnitType;
-		public GridLength(double value) : this(value, GridUnitType.Absolute) { }
 		public GridLength(double value, GridUnitType type) { Value = value; GridUnitType = type; }
 		public static readonly GridLength Auto = new GridLength(1, GridUnitType.Auto);
-		public static implicit operator GridLength(double value) => new GridLength(value);
 	}
 
 	public class RowDefinition { public GridLength Height { get; set; } }
@@ -80,12 +76,11 @@ namespace Xamarin.Forms
 	{
 		public double FontSize;
 		public FontAttributes FontAttributes;
-		public static Font SystemFontOfSize(double size) => new Font { FontSize = size };
 		public static Font SystemFontOfSize(double size, FontAttributes attributes) => new Font { FontSize = size, FontAttributes = attributes };
 	}
 
 	public enum StackOrientation { Vertical, Horizontal }
-	public enum ScrollToPosition { MakeVisible, Start, Center, End }
+	public enum ScrollToPosition { Center, End }
 	public enum TargetPlatform { Other, iOS, Android, WinPhone, Windows }
 	public enum TargetIdiom { Unsupported, Phone, Tablet, Desktop }
 
