@@ -3,8 +3,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using StandInPhone;
 using SyncService;
 using Xunit;
@@ -30,11 +28,7 @@ namespace TellaRa.Tests
 		/// <summary>The sync replacement on a free loopback port, the app pointed at it.</summary>
 		public static SyncServer StartServer()
 		{
-			var probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			var server = SyncServer.Start(port);
+			var server = SyncServer.Start(0);   // 0: a free port
 			Environment.SetEnvironmentVariable("TELLARA_SYNC_URL", server.BaseUrl);
 			return server;
 		}
