@@ -27,6 +27,9 @@ namespace TellaRa.Tests
 		public void NewSiteSettingsAreSavedWithServerTmweb()
 		{
 			using var phone = TestSupport.NewPhone();
+			phone.SaveOldSiteSettings();   // the older site's settings saved first: its server is not kept
+			phone.Do("answer No");
+			phone.Do("toolbar Home");
 			Assert.Contains("** New UserID:", phone.SaveSettings("1001", "leader", "pass word!"));
 			phone.Do("answer No");
 			var saved = App.Database.GetSettings().Single();

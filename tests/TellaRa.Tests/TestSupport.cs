@@ -61,6 +61,17 @@ namespace TellaRa.Tests
 		public static Phone OldSitePhone()
 		{
 			var phone = NewPhone();
+			Assert.Contains("New UserID", phone.SaveOldSiteSettings());
+			phone.Do("answer Yes");
+			Assert.Contains("Sync Complete", phone.Tap("SyncBoard.png"));
+			phone.Do("answer OK");
+			phone.Do("toolbar Home");
+			return phone;
+		}
+
+		/// <summary>Settings > LanroLix Web Settings saved for the older site's account on TroopMasterWeb3 (the page's own alerts left for the caller).</summary>
+		public static string SaveOldSiteSettings(this Phone phone)
+		{
 			phone.Do("toolbar Settings");
 			phone.Tap("\"LanroLix Web Settings\"");
 			phone.Do("answer OK");
@@ -68,12 +79,7 @@ namespace TellaRa.Tests
 			phone.Do($"type {phone.Find("Customer#:") + 1} 2002");
 			phone.Do($"type {phone.Find("UserID:") + 1} oldtimer");
 			phone.Do($"type {phone.Find("Password:") + 1} knots & hitches");
-			Assert.Contains("New UserID", phone.Tap("Save Changes"));
-			phone.Do("answer Yes");
-			Assert.Contains("Sync Complete", phone.Tap("SyncBoard.png"));
-			phone.Do("answer OK");
-			phone.Do("toolbar Home");
-			return phone;
+			return phone.Tap("Save Changes");
 		}
 
 		/// <summary>The number of the first element whose line holds the text.</summary>

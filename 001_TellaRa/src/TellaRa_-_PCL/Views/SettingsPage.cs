@@ -79,7 +79,7 @@ namespace TellaRa
             {
                 for (int i = 0; i < PickerServer.Items.Count; i++)
                 {
-                    if (PickerServer.Items[i] == listSettings[0].Server)
+                    if (server == null && PickerServer.Items[i] == listSettings[0].Server)
                     {
                         PickerServer.SelectedIndex = i;
                         break;
