@@ -36,20 +36,21 @@ namespace TellaRa.Tests
 			using var server = TestSupport.StartServer();
 			using var phone = TestSupport.SyncedPhone();
 			OpenActivities(phone);
+			var day = System.DateTime.Today.AddDays(10);   // inside the list's last six months
 			var edit = phone.Do("toolbar Add");
 			Assert.Contains("New Activity", edit);
 			phone.Do($"pick {phone.Find("picker")} 1");
 			phone.Do($"type {phone.Find("Title:") + 1} Ridge Walk");
-			phone.Do($"date {phone.Find("Activity Date:") + 1} 12/20/26");
+			phone.Do($"date {phone.Find("Activity Date:") + 1} {day:MM/dd/yy}");
 			phone.Do($"time {phone.Find("Start Time:") + 1} 09:30");
 			phone.Do($"time {phone.Find("End Time:") + 1} 14:00");
 			phone.Do($"type {phone.Find("Amount:") + 1} 5");
 			phone.Do($"type {phone.Find("Location:") + 1} Eagle Ridge");
 			phone.Do($"type {phone.Find("Remarks:") + 1} Bring water");
-			Assert.Contains("Sun, Dec 20 2026   (9:30 AM) | Ridge Walk / Eagle Ridge", Plain(phone.Tap("\"Save\"")));
+			Assert.Contains($"{day:ddd, MMM d yyyy}   (9:30 AM) | Ridge Walk / Eagle Ridge", Plain(phone.Tap("\"Save\"")));
 
 			var details = Plain(OpenActivity(phone, "Ridge Walk"));
-			foreach (var text in new[] { "\"Hiking\"", "\"12/20/26\"", "\"9:30 AM\"", "\"2:00 PM\"", "\"5\"", "\"Eagle Ridge\"", "\"Bring water\"" })
+			foreach (var text in new[] { "\"Hiking\"", $"\"{day:MM/dd/yy}\"", "\"9:30 AM\"", "\"2:00 PM\"", "\"5\"", "\"Eagle Ridge\"", "\"Bring water\"" })
 				Assert.Contains(text, details);
 
 			phone.Do("toolbar Edit");

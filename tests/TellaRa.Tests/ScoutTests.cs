@@ -215,7 +215,7 @@ namespace TellaRa.Tests
 			using var phone = TestSupport.SyncedPhone();
 			// 103: "2" hours at the food bank, "X" (attended: the 3 hours) at the trail cleanup
 			Assert.Equal(5.0, Adv("GetServProjTotal", "103", "", false));
-			Assert.Equal(3.0, Adv("GetServProjTotal", "103", "11/01/26", false));
+			Assert.Equal(3.0, Adv("GetServProjTotal", "103", App.Database.GetActivities().Single(a => a.Title == "Trail Cleanup").StartDate, false));
 			Assert.Equal(3.0, Adv("GetServProjTotal", "103", "", true));
 			// 105: "*" at the food bank counts nothing
 			Assert.Equal(3.0, Adv("GetServProjTotal", "105", "", false));

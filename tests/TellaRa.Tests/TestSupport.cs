@@ -1,8 +1,10 @@
 // Test helpers: the app on a fresh stand-in phone (HOME in a new folder), the sync replacement on a free
 // loopback port, and finding an element on the phone's screen by its text.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using StandInPhone;
 using SyncService;
 using Xunit;
@@ -25,12 +27,22 @@ namespace TellaRa.Tests
 			return Phone.Start();
 		}
 
-		/// <summary>The sync replacement on a free loopback port, the app pointed at it.</summary>
-		public static SyncServer StartServer()
+		/// <summary>The sync replacement on a free loopback port (0), the app pointed at it; the troop's activities dated from today.</summary>
+		public static SyncServer StartServer() => PhoneSteps.Restart(SyncServer.Start(0), ActivitiesFromToday);
+
+		/// <summary>The activities keep their spacing, moved so that the last is 30 days ahead: inside the activity list's
+		/// last six months whatever day the tests run.</summary>
+		static void ActivitiesFromToday(JObject troop)
 		{
-			var server = SyncServer.Start(0);   // 0: a free port
-			Environment.SetEnvironmentVariable("TELLARA_SYNC_URL", server.BaseUrl);
-			return server;
+			DateTime Start(JToken activity) => DateTime.Parse((string)activity["SortString"], CultureInfo.InvariantCulture);
+			var shift = DateTime.Today.AddDays(30) - troop["Activities"].Max(a => Start(a).Date);
+			foreach (var activity in troop["Activities"])
+			{
+				var start = Start(activity) + shift;
+				activity["StartDate"] = start.ToString("MM/dd/yy", CultureInfo.InvariantCulture);
+				activity["SortString"] = start.ToString("s");
+				activity["Name"] = start.ToString("ddd, MMM d yyyy", CultureInfo.InvariantCulture) + "   (" + activity["StartTime"] + ")";
+			}
 		}
 
 		/// <summary>Settings > LanroLix Web 2.0 Settings filled in and saved (the page's own alerts left for the caller).</summary>
