@@ -88,6 +88,13 @@ namespace TellaRa.Tests
 			Assert.Equal("yes", App.Database.GetActivities().Single(a => a.Title == "Court of Honor").Updated);
 
 			phone.Do("toolbar Home");
+			// the upload cannot reach the server: the sync stops, the attendance stays to be uploaded
+			Assert.Contains("** Upload Error", phone.Sync(c =>
+			{
+				if (c.Request.RequestUri.AbsolutePath.Contains("/UploadActivities/"))
+					throw new System.Net.Http.HttpRequestException("Network is unreachable");
+			}, null));
+			Assert.Equal("yes", App.Database.GetActivities().Single(a => a.Title == "Court of Honor").Updated);
 			phone.Do("toolbar Sync");
 			Assert.Contains("Sync Complete", phone.Tap("SyncBoard.png"));
 			var uploaded = server.Snapshot()["Activities"].Single(a => (string)a["TSIRecno"] == "505");

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using Flurl.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using StandInPhone;
@@ -59,6 +61,19 @@ namespace TellaRa.Tests
 				phone.SaveSettings("2002", "oldtimer", "knots & hitches", "\"LanroLix Web Settings\"");
 				phone.Do("answer OK");
 				phone.Do("toolbar Home");
+
+				// the web site answers one download with a message (the UserID changed there meanwhile): shown, the sync stops, nothing lost
+				foreach (var call in new[] { "/scoutList/", "/GetActivityData/" })
+				{
+					Assert.Contains("Invalid user ID or password", phone.Sync(null, c =>
+					{
+						if (c.Request.RequestUri.AbsolutePath.Contains(call))
+							c.Response.Content = new StringContent(new HttpClient().GetStringAsync(c.Request.RequestUri.ToString().Replace("/oldtimer/", "/newtimer/")).Result);
+					}));
+					Assert.DoesNotContain("Sync Complete", phone.Screen);
+					Assert.Equal(troop["scoutList"].Count(), App.Database.GetScouts().Count());
+					Assert.Equal(troop["Activities"].Count(), App.Database.GetActivities().Count());
+				}
 
 				// approved on the web site: the next download shows the date and the change is gone
 				server = PhoneSteps.Restart(server, data => SetSlot(data, "102", "LifeNew", 3, Date));
@@ -119,6 +134,15 @@ namespace TellaRa.Tests
 			foreach (var change in EachKind())
 				TSIFunctions.SaveChange(change);
 
+			// the upload cannot reach the server: the sync stops there and says so, the changes stay to be uploaded
+			Assert.Contains("** Upload Error", phone.Sync(c =>
+			{
+				if (c.Request.RequestUri.AbsolutePath.Contains("/UploadFile/"))
+					throw new HttpRequestException("Network is unreachable");
+			}, null));
+			Assert.DoesNotContain("Sync Complete", phone.Screen);
+			Assert.All(App.Database.GetChanges(), c => Assert.False(c.Uploaded));
+
 			Assert.Contains("Sync Complete", phone.Sync());
 
 			Assert.Empty(App.Database.GetChanges());
@@ -170,6 +194,14 @@ namespace TellaRa.Tests
 			phone.Do("answer OK");
 			phone.Do("toolbar Home");
 			return screen;
+		}
+
+		/// <summary>As Sync, with Flurl's events on each of the app's calls set as given while it runs (a network fault, another answer).</summary>
+		public static string Sync(this Phone phone, Action<HttpCall> beforeCall, Action<HttpCall> afterCall)
+		{
+			(FlurlHttp.GlobalSettings.BeforeCall, FlurlHttp.GlobalSettings.AfterCall) = (beforeCall, afterCall);
+			try { return phone.Sync(); }
+			finally { FlurlHttp.GlobalSettings.BeforeCall = FlurlHttp.GlobalSettings.AfterCall = null; }
 		}
 
 		/// <summary>From the main page: Sync > View Changes (staying there).</summary>

@@ -97,7 +97,7 @@ namespace TellaRa
 
             if ((await GetSettings()) == false)
                 return;
-            webstringBase = Environment.GetEnvironmentVariable("TELLARA_SYNC_URL") ?? "http://syncservice.example/api/Sync/";
+            webstringBase = Environment.GetEnvironmentVariable("TELLARA_SYNC_URL") ?? "https://syncservice.example/api/Sync/";
 
             if ((await DownloadPermissions()) == false)
                 return;
@@ -122,11 +122,13 @@ namespace TellaRa
 
             if (permission.CanUpload)
             {
-                await UploadData();
+                if ((await UploadData()) == false)
+                    return;
             }
             if (permission.Activities.ToUpper() == "WRITE" || permission.Activities.ToUpper() == "ADD")
             {
-                await UploadActivities();
+                if ((await UploadActivities()) == false)
+                    return;
             }
 
              
@@ -280,12 +282,12 @@ namespace TellaRa
         }
 
 
-        private async Task UploadData()
+        private async Task<bool> UploadData()
         {
             var changesdata = App.Database.GetChanges();
             List<Changes> changeslist=changesdata.ToList<Changes>();
             if (changeslist.Count == 0)
-                return;
+                return true;
 
             try
             {
@@ -321,11 +323,13 @@ namespace TellaRa
             {
                 string x = e.Message;
                 DisplayAlert("Upload Error", "Unable to Upload Changes", "OK");
+                return false;
             }
+            return true;
 
         }
 
-        private async Task UploadActivities()
+        private async Task<bool> UploadActivities()
         {
             var HModel = App.Database.GetActivities().ToList<Activity>();
             List<Activity> HQueryModel = new List<Activity>();
@@ -338,7 +342,7 @@ namespace TellaRa
             }
 
             if (HQueryModel.Count == 0)
-                return;
+                return true;
             try
             {
                 webstring = webstringBase + "UploadActivities/" + TSIFunctions.EncodeString(Server) + "/" + TSIFunctions.EncodeString(CustomerNumber) + "/" + TSIFunctions.EncodeString(UserID) + "/" + TSIFunctions.EncodeString(Password);
@@ -349,7 +353,9 @@ namespace TellaRa
             {
                 string x = e.Message;
                 DisplayAlert("Upload Error", x, "OK");
+                return false;
             }
+            return true;
         }
 
 
@@ -411,10 +417,10 @@ namespace TellaRa
                 changesdata = App.Database.GetChanges();
                 changeslist = changesdata.ToList<Changes>();
 
-                await Downloadmembers();
-                await DownloadadultList();
-                await DownloadscoutList();
-                await DownloadMiscLabels();
+                if ((await Downloadmembers()) == false) return false;
+                if ((await DownloadadultList()) == false) return false;
+                if ((await DownloadscoutList()) == false) return false;
+                if ((await DownloadMiscLabels()) == false) return false;
 
                 DateTime dateVal = System.DateTime.Now;
                 long random = dateVal.Ticks;
@@ -452,9 +458,9 @@ namespace TellaRa
                     }
                 }
 
-                await DownloadAdvLabels();
-                await DownloadAdv();
-                await DownloadAdvMeritbadges();
+                if ((await DownloadAdvLabels()) == false) return false;
+                if ((await DownloadAdv()) == false) return false;
+                if ((await DownloadAdvMeritbadges()) == false) return false;
 
                 webstring = webstringBase + "GetActivityData/" + TSIFunctions.EncodeString(Server) + "/" + TSIFunctions.EncodeString(CustomerNumber) + "/" + TSIFunctions.EncodeString(UserID) + "/" + TSIFunctions.EncodeString(Password)+ "?" + random.ToString();
 
@@ -465,6 +471,12 @@ namespace TellaRa
                     string filejsonstring = sr.ReadToEnd();
                     Newtonsoft.Json.JsonReader reader = new Newtonsoft.Json.JsonTextReader(new StringReader(filejsonstring));
                     Models.ActivityData returnData = Newtonsoft.Json.JsonConvert.DeserializeObject<ActivityData>(filejsonstring);
+                    if (TSIFunctions.CheckServerMessage(returnData.Message).Title != "")
+                    {
+                        AlertMessage message = TSIFunctions.CheckServerMessage(returnData.Message);
+                        DisplayAlert(message.Title, message.Text, message.Accept);
+                        return false;
+                    }
                     database.DropTable<Models.Activity>();
                     database.CreateTable<Models.Activity>();
                     int count = returnData.Activity.Count;

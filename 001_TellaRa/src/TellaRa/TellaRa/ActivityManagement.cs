@@ -221,7 +221,7 @@ namespace TellaRa
 				DateTime localTime = DateTime.Now;
 				long ticks = localTime.Ticks;
 
-                webstring = "http://" + Server + ".example/TMMobileWebService/TellaRa.svc/GetActivityData/" + TSIFunctions.EncodeString(CustomerNumber) + "/" + TSIFunctions.EncodeString(UserID) + "/" + TSIFunctions.EncodeString(Password) + "?" + ticks;
+                webstring = "https://" + Server + ".example/TMMobileWebService/TellaRa.svc/GetActivityData/" + TSIFunctions.EncodeString(CustomerNumber) + "/" + TSIFunctions.EncodeString(UserID) + "/" + TSIFunctions.EncodeString(Password) + "?" + ticks;
 
 				ISQLite database = DependencyService.Get<ISQLite>();
 				SQLite.SQLiteConnection connection = database.GetConnection();
