@@ -70,7 +70,7 @@ namespace TellaRa.Tests
 			Changes Life(string value) => new Changes { TSIRecno = "102", Item = "LifeNew", ItemNumber = "3", Value = value };
 			Changes Award(string name, int id = 0) => new Changes { ID = id, TSIRecno = "102", Item = "SpecialAward", ItemNumber = " ", Description = name, Value = "11/20/26" };
 
-			// the date picker saves on opening and again on OK; the sync saves it once more as uploaded
+			// a date saved, then changed; the sync saves it once more as uploaded
 			TSIFunctions.SaveChange(Life("12/10/26"));
 			TSIFunctions.SaveChange(Life("11/20/26"));
 			TSIFunctions.SaveChange(new Changes { TSIRecno = "102", Item = "LifeNew", ItemNumber = "3", Value = "11/20/26", Uploaded = true });

@@ -58,6 +58,11 @@ namespace TellaRa.Tests
 			// dated by the web site: no date picker
 			Assert.StartsWith("== Tenderfoot ==", phone.TapRow("1a Camping gear"));
 
+			// the date picker left with the back button saves nothing
+			phone.TapRow("2b Food safety");
+			Assert.Contains("2b Food safety | __/__/__", phone.Do("back"));
+			Assert.Empty(App.Database.GetChanges());
+
 			Assert.Contains("2b Food safety | 12/01/26 " + Green, DateRow(phone, "2b Food safety", "12/01/26"));
 			var change = Change("106", "TenderfootNew");
 			Assert.Equal(("12/01/26", "2b Food safety"), (change.Value, change.Description));
@@ -118,6 +123,14 @@ namespace TellaRa.Tests
 			Assert.StartsWith("== MB Reqt's ==", screen);
 			Assert.Contains("label \"Camping* (2024)\"", screen);
 			Assert.Contains("web: Camping MB (2024) Requirements", screen);
+
+			// a badge listed without a year has no requirements to show
+			App.Database.SaveItem(new PartialMB { TSIRecno = "103", BadgeNumber = "28", BadgeName = "Beekeeping#", Year = "", ReqtList = "1,2",
+				ReqtsComplete = new string('0', 100), StartDate = "", LastProgress = "", Remarks = "", Update = "" });
+			phone.Do("toolbar Home");
+			Open(phone, "Ethan Brooks", "PartialMBs.png");
+			phone.TapRow("Beekeeping#");
+			Assert.Contains("web: Unable to find requirements list for Beekeeping# Number: 28 Year:", phone.Tap("button \"Beekeeping# ("));
 		}
 
 		[Fact]

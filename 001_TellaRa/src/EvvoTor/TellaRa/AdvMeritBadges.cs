@@ -15,7 +15,7 @@ namespace TellaRa
 		public static string GetBadgeReqts(int number, string year, string name)
 		{
 			var assembly = typeof(AdvMeritBadge).GetTypeInfo().Assembly;
-			var filename = number.ToString("000") + "_" + year.Substring(2, 2) + ".html";
+			var filename = number.ToString("000") + "_" + (year.Length < 4 ? year : year.Substring(2, 2)) + ".html";
 			var reqts = "Unable to find requirements list for<br /> " + name + "<br />Number: "+number.ToString()+"<br />Year: "+year;
 			var stream = assembly.GetManifestResourceStream("TellaRa.MBRequirements." + filename);
 			if (stream == null)

@@ -376,7 +376,7 @@ namespace TellaRa
                         {
                             double servProjs = 6.0;
                             if (rank <= 3) servProjs = 1.0;
-                            else if (rank == 4) servProjs = 6.0; else if (rank == 5) { servProjs = 6.0; } else { break; }
+                            else if (rank == 4) servProjs = 6.0; else if (rank == 5) { servProjs = 6.0; } else { servProjs = 0.0; }
                             double servProjRemainder = servProjs - GetServProjTotal(result.TSIRecno, pageData.pageAdv.RankDate);
                             if (servProjRemainder > 0.0)
                             {

@@ -30,7 +30,7 @@ namespace TellaRa
 			int badgeNumber;
 			if (detail != null && !string.IsNullOrEmpty(detail.RequirementString))
 				source.Html = detail.RequirementString;
-			else if (int.TryParse(number, out badgeNumber) && (year ?? "").Length >= 4)
+			else if (int.TryParse(number, out badgeNumber) && year != null)
 				source.Html = AdvMeritBadge.GetBadgeReqts(badgeNumber, year, name);
 			else
 				source.Html = "";

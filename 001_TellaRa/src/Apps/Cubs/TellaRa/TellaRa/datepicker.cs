@@ -30,7 +30,6 @@ namespace TellaRa
 				button.Text = "Cancel";
 				change.Value = DateTime.Today.ToString("MM/dd/yy");
 				change.Uploaded = false;
-				TSIFunctions.SaveChange(change);
 			}
 			if(TSIFunctions.IsDate(change.Value))
 				datepicker.Date = Convert.ToDateTime(change.Value);
