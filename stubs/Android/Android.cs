@@ -111,6 +111,8 @@ namespace Android.App
 	{
 		protected virtual void OnCreate(Android.OS.Bundle savedInstanceState) { }
 
+		public void StartActivityForResult(Android.Content.Intent intent, int requestCode) => StartActivity(intent);
+
 		/// <summary>What Android does at launch: create the activity, then OnCreate.</summary>
 		public static Activity Launch(Type activityType)
 		{

@@ -27,6 +27,8 @@ namespace TellaRa.Tests
 			Assert.Contains("** [Call] [Text]", phone.Tap("Cell: 555-0111"));
 			phone.Do("answer Call");
 			Assert.Contains("dial 555-0111", phone.Printed);
+			"555-0110".StartActivityForResult(new Android.Content.Intent(Android.Content.Intent.ActionDial, Android.Net.Uri.Parse("tel:555-0110")));
+			Assert.Contains("dial 555-0110", phone.Printed);
 
 			phone.Do("back");
 			screen = phone.Tap("MedicalInfo.png");

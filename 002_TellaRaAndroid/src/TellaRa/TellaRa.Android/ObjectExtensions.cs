@@ -30,15 +30,15 @@ namespace TellaRa
 
         public static void StartActivityForResult(this object o, Intent intent)
         {
-            var ctx = o as Context;
+            var ctx = o as Activity;
             if (ctx != null)
             {
-                StartActivityForResult(ctx, intent);
+                ctx.StartActivityForResult(intent, 0);
             }
             else
             {
                 intent.SetFlags(ActivityFlags.NewTask);
-                StartActivityForResult(Application.Context, intent);
+                Application.Context.StartActivity(intent);
             }
         }
     }
