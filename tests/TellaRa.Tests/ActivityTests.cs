@@ -89,11 +89,7 @@ namespace TellaRa.Tests
 
 			phone.Do("toolbar Home");
 			// the upload cannot reach the server: the sync stops, the attendance stays to be uploaded
-			Assert.Contains("** Upload Error", phone.Sync(c =>
-			{
-				if (c.Request.RequestUri.AbsolutePath.Contains("/UploadActivities/"))
-					throw new System.Net.Http.HttpRequestException("Network is unreachable");
-			}, null));
+			Assert.Contains("** Upload Error", phone.Sync(PhoneSteps.Unreachable("/UploadActivities/"), null));
 			Assert.Equal("yes", App.Database.GetActivities().Single(a => a.Title == "Court of Honor").Updated);
 			phone.Do("toolbar Sync");
 			Assert.Contains("Sync Complete", phone.Tap("SyncBoard.png"));

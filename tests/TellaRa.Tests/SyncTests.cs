@@ -135,11 +135,7 @@ namespace TellaRa.Tests
 				TSIFunctions.SaveChange(change);
 
 			// the upload cannot reach the server: the sync stops there and says so, the changes stay to be uploaded
-			Assert.Contains("** Upload Error", phone.Sync(c =>
-			{
-				if (c.Request.RequestUri.AbsolutePath.Contains("/UploadFile/"))
-					throw new HttpRequestException("Network is unreachable");
-			}, null));
+			Assert.Contains("** Upload Error", phone.Sync(PhoneSteps.Unreachable("/UploadFile/"), null));
 			Assert.DoesNotContain("Sync Complete", phone.Screen);
 			Assert.All(App.Database.GetChanges(), c => Assert.False(c.Uploaded));
 
@@ -203,6 +199,13 @@ namespace TellaRa.Tests
 			try { return phone.Sync(); }
 			finally { FlurlHttp.GlobalSettings.BeforeCall = FlurlHttp.GlobalSettings.AfterCall = null; }
 		}
+
+		/// <summary>For Sync's beforeCall: each call whose path holds the text fails as when the network is down.</summary>
+		public static Action<HttpCall> Unreachable(string call) => c =>
+		{
+			if (c.Request.RequestUri.AbsolutePath.Contains(call))
+				throw new HttpRequestException("Network is unreachable");
+		};
 
 		/// <summary>From the main page: Sync > View Changes (staying there).</summary>
 		public static string ViewChanges(this Phone phone)
