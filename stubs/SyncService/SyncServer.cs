@@ -1,5 +1,5 @@
 // Replacement stand-in of the LanroLix Web sync service, for running and testing TellaRa.
-// It answers the calls UploadDownload (TIMMobileOfflinerc/App.cs) makes, as SYNC.md lists them, over a
+// It answers the calls UploadDownload (TellaRa/UploadDownload.cs) makes, as SYNC.md lists them, over a
 // made-up troop (troop.json) that it keeps as plain JSON and changes in memory only. It listens on 127.0.0.1.
 using System.IO.Compression;
 using System.Net;
