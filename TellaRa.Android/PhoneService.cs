@@ -33,14 +33,7 @@ namespace TellaRa.Droid
             email.PutExtra(Intent.ExtraCc, cc);
             email.PutExtra(Intent.ExtraBcc, bcc);
             email.PutExtra(Intent.ExtraSubject, subject ?? string.Empty);
-            if (html)
-            {
-                email.PutExtra(Intent.ExtraText, body ?? string.Empty);
-            }
-            else
-            {
-                email.PutExtra(Intent.ExtraText, body ?? string.Empty);
-            }
+            email.PutExtra(Intent.ExtraText, body ?? string.Empty);
             this.StartActivity(email);
 
         }

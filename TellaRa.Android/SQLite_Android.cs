@@ -19,14 +19,10 @@ public class SQLite_Android : TellaRa.ISQLite
             var path = Path.Combine(documentsPath, sqliteFilename);
 
             // Create the connection 
-            var conn = new SQLiteConnection(path, true);
-
-            // Return the database connection 
-            return conn;
+            return new SQLiteConnection(path, true);
         }
-        catch (Exception ex)
+        catch (Exception)
         {
-            var error = ex.Message;
         }
         return null;
     }
