@@ -200,8 +200,8 @@ namespace TellaRa
 
 		async Task<bool> CheckSettings()
 		{
-			ISQLite iq3 = DependencyService.Get<ISQLite>();
-			var l = iq3.GetConnection();
+			ISQLite database = DependencyService.Get<ISQLite>();
+			var l = database.GetConnection();
 
 			l.CreateTable<Settings>();
 			if (App.Database.GetSettings().Count() == 0)
