@@ -192,12 +192,10 @@ namespace TellaRa
 			main.Children.Add (description);
 			main.Children.Add (buttonattendance);
 
-			TMStackLayout t = new TMStackLayout (false, true);
+			TMStackLayout frame = new TMStackLayout (false, true);
 
-			t.Children.Add (headerLabel);
-			t.Children.Add (main);
-
-			TMStackLayout frame = t;
+			frame.Children.Add (headerLabel);
+			frame.Children.Add (main);
 
 			TMScrollView scroll = new TMScrollView (true);
 
