@@ -12,8 +12,7 @@ namespace TellaRa
 				Font = Font.SystemFontOfSize (25, FontAttributes.Bold),
 				HorizontalOptions = LayoutOptions.Center	
 			};
-			var mainLayout = main;
-			Content = mainLayout;
+			Content = main;
 		}
 	}
 }
