@@ -40,7 +40,7 @@ namespace TellaRa
 
             SettingsNew = new TMButton();
             SettingsNew.Text = "LanroLix Web 2.0 Settings";
-            SettingsNew.Clicked += SettingsNew_Clicked; ;
+            SettingsNew.Clicked += SettingsNew_Clicked;
             NotesSV.Children.Add(SettingsNew);
 
             var scroll = new TMScrollView(true);
