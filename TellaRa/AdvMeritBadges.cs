@@ -129,9 +129,8 @@ namespace TellaRa
 					mainlayout.Children.Add(layout);
 					Content = mainlayout;
 				}
-			} catch (Exception e)
+			} catch (Exception)
 			{
-				var s = e.InnerException;
 			}
 		}
 
