@@ -963,7 +963,7 @@ namespace TellaRa
                     {
                         if (Conservation) // Then the calling routine is looking for hours in conservation activities
                         {
-                            string[] activitydetails = item.ActDetails.Split((char)',');
+                            string[] activitydetails = item.ActDetails.Split(',');
                             if (activitydetails.Length > 7)
                             {
                                 if (activitydetails[7] != "yes" && !_CreditTowardData.Contains("`Conservation Related`"))
@@ -991,8 +991,7 @@ namespace TellaRa
                         {
                             if (TSIFunctions.IsNumeric(item.Amount))
                             {
-                                double d = Convert.ToDouble(item.Amount);
-                                ServProjTotal = ServProjTotal + (double)d;
+                                ServProjTotal = ServProjTotal + Convert.ToDouble(item.Amount);
                             }
                             else
                                 ServProjTotal = ServProjTotal + 0;
@@ -1114,7 +1113,7 @@ namespace TellaRa
             {
                 for (i = 0; i <= LeaderHistory.Length - 1; i++)
                 {
-                    string[] OnePos = LeaderHistory[i].Split((char)',');
+                    string[] OnePos = LeaderHistory[i].Split(',');
                     if (OnePos[1] == "no") continue;        // skip because was not approved
                     Pos1[PositionCount] = OnePos[2];        // begin
                     Pos2[PositionCount] = OnePos[3];        // end
@@ -1124,7 +1123,7 @@ namespace TellaRa
 
             if (!string.IsNullOrEmpty(LeaderList[0]))
             {
-                string[] OnePos = LeaderList[0].Split((char)',');
+                string[] OnePos = LeaderList[0].Split(',');
                 if (OnePos[1] != "no")                          // skip if was not approved
                 {
                     Pos1[PositionCount] = OnePos[3];            // begin
@@ -1135,7 +1134,7 @@ namespace TellaRa
 
             if (LeaderList.Length > 1)
             {
-                string[] OnePos = LeaderList[1].Split((char)',');
+                string[] OnePos = LeaderList[1].Split(',');
                 if (OnePos[1] != "no")
                 {
                     Pos1[PositionCount] = OnePos[3];
