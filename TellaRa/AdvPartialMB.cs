@@ -373,12 +373,11 @@ namespace TellaRa
 					reqtsdone = reqtsdone + "`" + val + "`";
 			}
 
-			var str = MeritBadgeStatus.GetMBStatus (_partial.BadgeNumber, _partial.Year, _partial.ReqtList, reqtsdone, true);
+			var status = MeritBadgeStatus.GetMBStatus (_partial.BadgeNumber, _partial.Year, _partial.ReqtList, reqtsdone, true);
 
 
-			List<string> c = str.ReqtsOpen;
 			string d = "";
-			foreach (string t in c) {
+			foreach (string t in status.ReqtsOpen) {
 				d = d + t + ",";
 			}
 
@@ -386,7 +385,7 @@ namespace TellaRa
 
 			_ReqtsOpen.Text = "Reqt's Open: " + d;
 
-			button.Text = _partial.BadgeName + " (" + _partial.Year +") " + str.Percent();
+			button.Text = _partial.BadgeName + " (" + _partial.Year +") " + status.Percent();
 		}
 
 
