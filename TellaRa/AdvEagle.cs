@@ -175,9 +175,8 @@ namespace TellaRa
 					Content = page;
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				var x = ex.InnerException;
 			}
 		}
 		void button_Clicked(object sender, EventArgs e)

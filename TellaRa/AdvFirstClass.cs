@@ -163,9 +163,8 @@ namespace TellaRa
 					Content = content;
 				}
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
-				var z = e.InnerException;
 			}
 		}
 

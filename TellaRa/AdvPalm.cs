@@ -144,9 +144,8 @@ namespace TellaRa
                     Content = StackLayout;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var innere = ex.InnerException;
             }
         }
 

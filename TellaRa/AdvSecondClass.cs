@@ -162,9 +162,8 @@ namespace TellaRa
 					Content = content;
 				}
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
-				var z = e.InnerException;
 			}
 		}
 

@@ -196,9 +196,8 @@ namespace TellaRa
 					Content = content;
 				}
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
-				var z = e.InnerException;
 			}
 		}
 

@@ -122,8 +122,7 @@ namespace TellaRa
 					detailsLayout.Children.Add (html);
 					Content = detailsLayout;
 				}
-			} catch (Exception ex) {
-				var z = ex.InnerException;
+			} catch (Exception) {
 			}
 		}	
 		void button_Clicked (Object sender, EventArgs e)
