@@ -125,7 +125,6 @@ namespace TellaRa
 						{
 							lvlist = new NameDateData();
 							lvlist.name = TSIFunctions.MBLabel(MBNames.FirstOrDefault(mb => mb.Number == MBList[MBi]).Name);
-							TMLabel l = new TMLabel(true);
 							lvlist.date = TSIFunctions.RDate(DateList[MBi]);
 							LVData.Add(lvlist);
 						}

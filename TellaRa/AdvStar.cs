@@ -141,7 +141,6 @@ namespace TellaRa
 							{
 								ndd = new NameDateData();
 								ndd.name = TSIFunctions.MBLabel(MBs.FirstOrDefault(mb => mb.Number == MBMBList[x]).Name);
-								TMLabel b = new TMLabel(true);
 								ndd.date = TSIFunctions.RDate(MBDateList[x]);
 
 								DataSource.Add(ndd);
