@@ -41,8 +41,7 @@ namespace TellaRa
             item.Icon = "home.png";
             item.Name = "Home";
             item.Command = new Command(goHome);
-            ToolbarItem toolbarItem = item;
-            base.ToolbarItems.Add(toolbarItem);
+            base.ToolbarItems.Add(item);
         }
 
         private async void goHome()
@@ -108,9 +107,8 @@ namespace TellaRa
                             LV.ItemsSource = list3;
                             layout.Children.Add(LV);
                         }
-                        catch (Exception ex4)
+                        catch (Exception)
                         {
-                            _ = ex4.InnerException;
                         }
                     }
 
@@ -122,13 +120,11 @@ namespace TellaRa
                     stackLayout.Children.Add(boldLabel);
                     stackLayout.Children.Add(Header);
                     stackLayout.Children.Add(layout);
-                    TMStackLayout content = stackLayout;
-                    base.Content = content;
+                    base.Content = stackLayout;
                 }
             }
-            catch (Exception ex9)
+            catch (Exception)
             {
-                _ = ex9.InnerException;
             }
         }
 
