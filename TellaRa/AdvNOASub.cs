@@ -64,24 +64,24 @@ namespace TellaRa
                         try
                         {
                             object obj = _pageData.pageAdv;
-                            List<string> list = obj.GetType().GetTypeInfo().GetDeclaredProperty(_nova)
+                            List<string> dates = obj.GetType().GetTypeInfo().GetDeclaredProperty(_nova)
                                 .GetValue(obj).ToString()
                                 .Split('\t')
                                 .ToList();
                             object o = _pageData.pageAdvanceLabels;
-                            List<string> list2 = o.GetType().GetTypeInfo().GetDeclaredProperty(_nova).GetValue(o).ToString()
+                            List<string> labels = o.GetType().GetTypeInfo().GetDeclaredProperty(_nova).GetValue(o).ToString()
                                 .Split('\t')
                                 .ToList();
-                            List<NameDateData> list3 = new List<NameDateData>();
-                            for (int i = 0; i < list2.Count; i++)
+                            List<NameDateData> items = new List<NameDateData>();
+                            for (int i = 0; i < labels.Count; i++)
                             {
-                                if (!string.IsNullOrEmpty(list2[i]))
+                                if (!string.IsNullOrEmpty(labels[i]))
                                 {
                                     NameDateData nd = new NameDateData();
-                                    nd.name = list2[i];
+                                    nd.name = labels[i];
                                     if (nd.name[nd.name.Length - 1] != ' ')
                                     {
-                                        nd.date = TSIFunctions.RDate(list[i]);
+                                        nd.date = TSIFunctions.RDate(dates[i]);
                                     }
                                     nd.id = i;
                                     Changes changes = TSIFunctions.CheckChanges(new Changes
@@ -99,12 +99,12 @@ namespace TellaRa
                                         }
                                         nd.date = changes.Value;
                                     }
-                                    list3.Add(nd);
+                                    items.Add(nd);
                                 }
                             }
                             LV = new TMAdvList();
                             LV.ItemTapped += LV_ItemTapped;
-                            LV.ItemsSource = list3;
+                            LV.ItemsSource = items;
                             layout.Children.Add(LV);
                         }
                         catch (Exception)
