@@ -72,16 +72,16 @@ namespace TellaRa
 
 						await System.Threading.Tasks.Task.Run(() =>
 						{
-							string[] XXXXX = pageData.pageAdv.SpecialAwards.Split('\t');
+							string[] awards = pageData.pageAdv.SpecialAwards.Split('\t');
 
 							item = new List<string>();
 							itemno = new List<string>();
-							for (int i = 0; i < XXXXX.Length; ++i)
+							for (int i = 0; i < awards.Length; ++i)
 							{
-								if (!string.IsNullOrEmpty(XXXXX[i]))
+								if (!string.IsNullOrEmpty(awards[i]))
 								{
-									item.Add(XXXXX[i].Substring(0, XXXXX[i].Length - 9));
-									itemno.Add(XXXXX[i].Substring(XXXXX[i].Length - 9, 8));
+									item.Add(awards[i].Substring(0, awards[i].Length - 9));
+									itemno.Add(awards[i].Substring(awards[i].Length - 9, 8));
 								}
 							}
 
@@ -124,22 +124,20 @@ namespace TellaRa
 							LV.ItemsSource = AllTheData;
 							layout.Children.Add(LV);
 						});
-						TMLabel uselesslabel = new TMLabel(true);
-						uselesslabel.FontAttributes = FontAttributes.Bold;
-					uselesslabel.Text = pageData.pageScout.Name;
-						TMStackLayout uselesslayout = new TMStackLayout(true, true);
+						TMLabel scoutName = new TMLabel(true);
+						scoutName.FontAttributes = FontAttributes.Bold;
+					scoutName.Text = pageData.pageScout.Name;
+						TMStackLayout pageLayout = new TMStackLayout(true, true);
 						
-						uselesslayout.Children.Add(uselesslabel);
-						uselesslayout.Children.Add(Header);
-						uselesslayout.Children.Add(layout);
-						TMStackLayout fulllayout = uselesslayout;
-						Content = fulllayout;
+						pageLayout.Children.Add(scoutName);
+						pageLayout.Children.Add(Header);
+						pageLayout.Children.Add(layout);
+						Content = pageLayout;
 
 				}
 				}
-			catch (Exception e)
+			catch (Exception)
 			{
-				var exc = e.InnerException;
 			}
 
 		}
