@@ -56,7 +56,7 @@ namespace TellaRa
 		{
 			int index;
 			List<string> item;
-			List<string> itemno;
+			List<string> itemdate;
 			List<NameDateData> AllTheData;
 			NameDateData ndd;
 
@@ -75,13 +75,13 @@ namespace TellaRa
 							string[] awards = pageData.pageAdv.SpecialAwards.Split('\t');
 
 							item = new List<string>();
-							itemno = new List<string>();
+							itemdate = new List<string>();
 							for (int i = 0; i < awards.Length; ++i)
 							{
 								if (!string.IsNullOrEmpty(awards[i]))
 								{
 									item.Add(awards[i].Substring(0, awards[i].Length - 9));
-									itemno.Add(awards[i].Substring(awards[i].Length - 9, 8));
+									itemdate.Add(awards[i].Substring(awards[i].Length - 9, 8));
 								}
 							}
 
@@ -91,7 +91,7 @@ namespace TellaRa
 							{
 								ndd = new NameDateData();
 								ndd.name = item[j];
-								ndd.date = itemno[j];
+								ndd.date = itemdate[j];
 								ndd.id = index;
 								ndd.SortString = ndd.name + TSIFunctions.ConvertToSortDate(ndd.date);
 								AllTheData.Add(ndd);
@@ -155,10 +155,10 @@ namespace TellaRa
 				change.ItemNumber = itemTapped.id.ToString();
 				change.Value = itemTapped.date;
 				change.ScoutName = _pageData.pageScout.Name;
-				string isduplicate = TSIFunctions.CheckRecordNumber(change.TSIRecno);
-				if (isduplicate != "")
+				string recordCheck = TSIFunctions.CheckRecordNumber(change.TSIRecno);
+				if (recordCheck != "")
 				{
-					await DisplayAlert("Important", isduplicate, "OK");
+					await DisplayAlert("Important", recordCheck, "OK");
 				}
 				else
 				{
