@@ -50,8 +50,8 @@ namespace TellaRa
 			DatePicker _datepicker = new DatePicker();
 			_datepicker.Format = "MM/dd/yy";
 
-			Button OKButton = new Button();
-			OKButton.Clicked += (s, e) =>
+			Button clearDateButton = new Button();
+			clearDateButton.Clicked += (s, e) =>
 			{
 				if (PickerAwards.SelectedIndex == -1)
 				{
@@ -71,10 +71,10 @@ namespace TellaRa
 
 				DateChanged(ch);
 			};
-			OKButton.Text = "Clear Date";
+			clearDateButton.Text = "Clear Date";
 
-			Button cameraButton = new Button();
-			cameraButton.Clicked += (s, e) =>
+			Button okButton = new Button();
+			okButton.Clicked += (s, e) =>
 			{
 				Changes ch = new Changes();
 
@@ -88,7 +88,7 @@ namespace TellaRa
 
 				DateChanged(ch);
 			};
-			cameraButton.Text = "OK";
+			okButton.Text = "OK";
 
 
 			stackLayout.Children.Add(header);
@@ -98,8 +98,8 @@ namespace TellaRa
 			stackLayout.Children.Add(PickerAwards);
 			stackLayout.Children.Add(_datepicker);
 
-			stackLayout.Children.Add(OKButton);
-			stackLayout.Children.Add(cameraButton);
+			stackLayout.Children.Add(clearDateButton);
+			stackLayout.Children.Add(okButton);
 
 			stackLayout.Spacing = 15;
 
