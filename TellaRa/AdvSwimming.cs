@@ -63,8 +63,7 @@ namespace TellaRa
 			layout.Children.Add(pickerSwimming);
 			layout.Children.Add(LV);
 
-			var mainLayout = layout;
-			Content = mainLayout;
+			Content = layout;
 		}
 
 		void pickerSwimming_SelectedIndexChanged(object sender, EventArgs e)
