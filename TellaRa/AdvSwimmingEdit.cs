@@ -15,8 +15,8 @@ namespace TellaRa
             TMHeader Header = new TMHeader(false);
             Header.Text = "Scout Swimming Level";
             StackLayout layout = new TMStackLayout(false, false);
-            TMLabel label2 = new TMLabel(false);
-            label2.Text = "Select Swimming Level:";
+            TMLabel label = new TMLabel(false);
+            label.Text = "Select Swimming Level:";
             pickerSwimming = new Picker();
             pickerSwimming.Title = "Swimming Level";
             pickerSwimming.VerticalOptions = LayoutOptions.CenterAndExpand;
@@ -37,33 +37,33 @@ namespace TellaRa
             Button b = new Button();
             b.Clicked += delegate
             {
-                Changes change4 = new Changes();
-                change4.ID = 0;
-                change4.TSIRecno = scout.TSIRecno;
-                change4.ScoutName = scout.Name;
-                change4.Item = "ScoutSwimming";
-                change4.ItemNumber = "all";
-                change4.Description = "";
-                change4.Value = "__/__/__";
-                DateChanged(change4);
+                Changes change = new Changes();
+                change.ID = 0;
+                change.TSIRecno = scout.TSIRecno;
+                change.ScoutName = scout.Name;
+                change.Item = "ScoutSwimming";
+                change.ItemNumber = "all";
+                change.Description = "";
+                change.Value = "__/__/__";
+                DateChanged(change);
             };
             b.Text = "Clear Date";
             Button button = new Button();
             button.Clicked += delegate
             {
-                Changes change3 = new Changes();
-                change3.ID = 0;
-                change3.TSIRecno = scout.TSIRecno;
-                change3.ScoutName = scout.Name;
-                change3.Item = "ScoutSwimming";
-                change3.ItemNumber = pickerSwimming.SelectedIndex.ToString();
-                change3.Description = pickerSwimming.Items[pickerSwimming.SelectedIndex];
-                change3.Value = _datepicker.Date.ToString("MM/dd/yy");
-                DateChanged(change3);
+                Changes change = new Changes();
+                change.ID = 0;
+                change.TSIRecno = scout.TSIRecno;
+                change.ScoutName = scout.Name;
+                change.Item = "ScoutSwimming";
+                change.ItemNumber = pickerSwimming.SelectedIndex.ToString();
+                change.Description = pickerSwimming.Items[pickerSwimming.SelectedIndex];
+                change.Value = _datepicker.Date.ToString("MM/dd/yy");
+                DateChanged(change);
             };
             button.Text = "OK";
             layout.Children.Add(Header);
-            layout.Children.Add(label2);
+            layout.Children.Add(label);
             layout.Children.Add(pickerSwimming);
             layout.Children.Add(_datepicker);
             layout.Children.Add(b);
