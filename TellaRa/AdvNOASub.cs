@@ -17,14 +17,14 @@ namespace TellaRa
 
         private TMAdvList LV;
 
-        private string _nova;
+        private string _noa;
 
         private string _title;
 
-        public AdvNOASub(AdvPageData pageData, string title, string nova) : base(true)
+        public AdvNOASub(AdvPageData pageData, string title, string noa) : base(true)
         {
             _title = title;
-            _nova = nova;
+            _noa = noa;
             _pageData = pageData;
             LoadToolBar();
         }
@@ -64,12 +64,12 @@ namespace TellaRa
                         try
                         {
                             object obj = _pageData.pageAdv;
-                            List<string> dates = obj.GetType().GetTypeInfo().GetDeclaredProperty(_nova)
+                            List<string> dates = obj.GetType().GetTypeInfo().GetDeclaredProperty(_noa)
                                 .GetValue(obj).ToString()
                                 .Split('\t')
                                 .ToList();
                             object o = _pageData.pageAdvanceLabels;
-                            List<string> labels = o.GetType().GetTypeInfo().GetDeclaredProperty(_nova).GetValue(o).ToString()
+                            List<string> labels = o.GetType().GetTypeInfo().GetDeclaredProperty(_noa).GetValue(o).ToString()
                                 .Split('\t')
                                 .ToList();
                             List<NameDateData> items = new List<NameDateData>();
@@ -87,7 +87,7 @@ namespace TellaRa
                                     Changes changes = TSIFunctions.CheckChanges(new Changes
                                     {
                                         TSIRecno = _pageData.pageAdv.TSIRecno,
-                                        Item = _nova,
+                                        Item = _noa,
                                         ItemNumber = nd.id.ToString()
                                     }, null);
                                     if (changes != null)
@@ -145,7 +145,7 @@ namespace TellaRa
                 Changes change = new Changes();
                 change.Description = _title + " - " + discription.name;
                 change.TSIRecno = _pageData.pageAdv.TSIRecno;
-                change.Item = _nova;
+                change.Item = _noa;
                 change.ItemNumber = discription.id.ToString();
                 change.Value = discription.date;
                 change.ScoutName = _pageData.pageScout.Name;
