@@ -331,22 +331,22 @@ namespace TellaRa
 
         private async Task<bool> UploadActivities()
         {
-            var HModel = App.Database.GetActivities().ToList<Activity>();
-            List<Activity> HQueryModel = new List<Activity>();
-            for (int i = 0; i < HModel.Count; i++)
+            var activities = App.Database.GetActivities().ToList<Activity>();
+            List<Activity> updatedActivities = new List<Activity>();
+            for (int i = 0; i < activities.Count; i++)
             {
-                if (!String.IsNullOrEmpty(HModel[i].Updated))
+                if (!String.IsNullOrEmpty(activities[i].Updated))
                 {
-                    HQueryModel.Add(HModel[i]);
+                    updatedActivities.Add(activities[i]);
                 }
             }
 
-            if (HQueryModel.Count == 0)
+            if (updatedActivities.Count == 0)
                 return true;
             try
             {
                 webstring = webstringBase + "UploadActivities/" + TSIFunctions.EncodeString(Server) + "/" + TSIFunctions.EncodeString(CustomerNumber) + "/" + TSIFunctions.EncodeString(UserID) + "/" + TSIFunctions.EncodeString(Password);
-                var p = await webstring.PostJsonAsync(HQueryModel);
+                await webstring.PostJsonAsync(updatedActivities);
 
             }
             catch (Exception e)
