@@ -319,9 +319,8 @@ namespace TellaRa
                 }
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string x = e.Message;
                 DisplayAlert("Upload Error", "Unable to Upload Changes", "OK");
                 return false;
             }
@@ -351,8 +350,7 @@ namespace TellaRa
             }
             catch (Exception e)
             {
-                string x = e.Message;
-                DisplayAlert("Upload Error", x, "OK");
+                DisplayAlert("Upload Error", e.Message, "OK");
                 return false;
             }
             return true;
