@@ -175,7 +175,6 @@ namespace TellaRa
                 using (TextReader sr = new StreamReader(await webstring.GetStreamAsync(), true))
                 {
                     string filejsonstring = sr.ReadToEnd();
-                    Newtonsoft.Json.JsonReader reader = new Newtonsoft.Json.JsonTextReader(new StringReader(filejsonstring));
                     Permissions newdata = Newtonsoft.Json.JsonConvert.DeserializeObject<Permissions>(filejsonstring);
 
                     if (TSIFunctions.CheckServerMessage(newdata.Message).Title != "")
@@ -246,7 +245,6 @@ namespace TellaRa
                 using (TextReader sr = new StreamReader(await webstring.GetStreamAsync(), true))
                 {
                     string filejsonstring = sr.ReadToEnd();
-                    Newtonsoft.Json.JsonReader reader = new Newtonsoft.Json.JsonTextReader(new StringReader(filejsonstring));
                     Models.MeritBadgeDetails returneddata = Newtonsoft.Json.JsonConvert.DeserializeObject<MeritBadgeDetails>(filejsonstring);
 
                     if (badges.Count>0 && returneddata.version == "CURRENT")
@@ -467,7 +465,6 @@ namespace TellaRa
                 using (TextReader sr = new StreamReader(await webstring.GetStreamAsync(), true))
                 {
                     string filejsonstring = sr.ReadToEnd();
-                    Newtonsoft.Json.JsonReader reader = new Newtonsoft.Json.JsonTextReader(new StringReader(filejsonstring));
                     Models.ActivityData returnData = Newtonsoft.Json.JsonConvert.DeserializeObject<ActivityData>(filejsonstring);
                     if (TSIFunctions.CheckServerMessage(returnData.Message).Title != "")
                     {
@@ -544,7 +541,6 @@ namespace TellaRa
                 string zippedData = sr.ReadToEnd();
                 string filejsonstring = Unzip(Newtonsoft.Json.JsonConvert.DeserializeObject<byte[]>(zippedData));
                 var database = DependencyService.Get<ISQLite>().GetConnection();
-                Newtonsoft.Json.JsonReader reader = new Newtonsoft.Json.JsonTextReader(new StringReader(filejsonstring));
                 WebData membersData = Newtonsoft.Json.JsonConvert.DeserializeObject<WebData>(filejsonstring);
 
 
@@ -580,7 +576,6 @@ namespace TellaRa
                 string zippedData = sr.ReadToEnd();
                 string filejsonstring = Unzip(Newtonsoft.Json.JsonConvert.DeserializeObject<byte[]>(zippedData));
                 var database = DependencyService.Get<ISQLite>().GetConnection();
-                Newtonsoft.Json.JsonReader reader = new Newtonsoft.Json.JsonTextReader(new StringReader(filejsonstring));
                 WebData adultData = Newtonsoft.Json.JsonConvert.DeserializeObject<WebData>(filejsonstring);
 
                 if (TSIFunctions.CheckServerMessage(adultData.Message).Title != "")
@@ -628,7 +623,6 @@ namespace TellaRa
                 string zippedData = sr.ReadToEnd();
                 string filejsonstring = Unzip(Newtonsoft.Json.JsonConvert.DeserializeObject<byte[]>(zippedData));
                 var database = DependencyService.Get<ISQLite>().GetConnection();
-                Newtonsoft.Json.JsonReader reader = new Newtonsoft.Json.JsonTextReader(new StringReader(filejsonstring));
                 WebData scoutData = Newtonsoft.Json.JsonConvert.DeserializeObject<WebData>(filejsonstring);
                 if (TSIFunctions.CheckServerMessage(scoutData.Message).Title != "")
                 {
@@ -665,7 +659,6 @@ namespace TellaRa
                 string zippedData = sr.ReadToEnd();
                 string filejsonstring = Unzip(Newtonsoft.Json.JsonConvert.DeserializeObject<byte[]>(zippedData));
                 var database = DependencyService.Get<ISQLite>().GetConnection();
-                Newtonsoft.Json.JsonReader reader = new Newtonsoft.Json.JsonTextReader(new StringReader(filejsonstring));
                 WebData miscdata = Newtonsoft.Json.JsonConvert.DeserializeObject<WebData>(filejsonstring);
                 if (TSIFunctions.CheckServerMessage(miscdata.Message).Title != "")
                 {
@@ -694,7 +687,6 @@ namespace TellaRa
                 string zippedData = sr.ReadToEnd();
                 string filejsonstring = Unzip(Newtonsoft.Json.JsonConvert.DeserializeObject<byte[]>(zippedData));
                 var database = DependencyService.Get<ISQLite>().GetConnection();
-                Newtonsoft.Json.JsonReader reader = new Newtonsoft.Json.JsonTextReader(new StringReader(filejsonstring));
                 WebData aLabelData = Newtonsoft.Json.JsonConvert.DeserializeObject<WebData>(filejsonstring);
                 if (TSIFunctions.CheckServerMessage(aLabelData.Message).Title != "")
                 {
@@ -725,7 +717,6 @@ namespace TellaRa
                 string filejsonstring = Unzip(Newtonsoft.Json.JsonConvert.DeserializeObject<byte[]>(zippedData));
 
                 var database = DependencyService.Get<ISQLite>().GetConnection();
-                Newtonsoft.Json.JsonReader reader = new Newtonsoft.Json.JsonTextReader(new StringReader(filejsonstring));
                 WebData returneddata = Newtonsoft.Json.JsonConvert.DeserializeObject<WebData>(filejsonstring);
 
 
@@ -761,7 +752,6 @@ namespace TellaRa
                 string zippedData = sr.ReadToEnd();
                 string filejsonstring = Unzip(Newtonsoft.Json.JsonConvert.DeserializeObject<byte[]>(zippedData));
                 var database = DependencyService.Get<ISQLite>().GetConnection();
-                Newtonsoft.Json.JsonReader reader = new Newtonsoft.Json.JsonTextReader(new StringReader(filejsonstring));
                 WebData returneddata = Newtonsoft.Json.JsonConvert.DeserializeObject<WebData>(filejsonstring);
 
 
