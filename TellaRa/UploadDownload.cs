@@ -379,10 +379,9 @@ namespace TellaRa
                                                 60, 61, 62, 63, 64, 91, 92, 93, 94, 95, 
                                                 96, 123, 124, 125, 126 };
 
-            string oldstring = text;
-            for (int i = 0; i < oldstring.Length; i++)
+            for (int i = 0; i < text.Length; i++)
             {
-                char character1 = oldstring[i];
+                char character1 = text[i];
 
                 bool known = false;
                 for (int x = 0; x < codetochange1.Length; x++)
