@@ -75,9 +75,8 @@ namespace TellaRa
 					Content = outerstack;
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				var Message = ex.InnerException;
 			}
 		}
 
@@ -165,9 +164,8 @@ namespace TellaRa
 				}
 				LV.ItemsSource = Retval;
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				var message = ex.Message;
 			}
 		}
 	}

@@ -75,9 +75,8 @@ namespace TellaRa
 					Content = outerstack;
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				var Message = ex.InnerException;
 			}
 		}
 		private void LoadList()

@@ -76,9 +76,8 @@ namespace TellaRa
                     Content = total;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var err = e.InnerException;
             }
         }
         private void PickerBadges_SelectedIndexChanged(object sender, EventArgs e)
@@ -214,9 +213,8 @@ namespace TellaRa
                 }
                 LV.ItemsSource = dataList;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string m = e.Message;
             }
         }
         async void tr(object sender, ItemTappedEventArgs args)
@@ -326,9 +324,8 @@ namespace TellaRa
                     Content = Layout;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var err = e.InnerException;
             }
         }
         async void LV_ItemTapped(object sender, ItemTappedEventArgs e)
@@ -418,9 +415,8 @@ namespace TellaRa
                     Content = Layout;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var err = e.InnerException;
             }
         }
         async void LV_ItemTapped(object sender, ItemTappedEventArgs e)

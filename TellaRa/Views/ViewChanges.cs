@@ -146,9 +146,8 @@ namespace TellaRa.Views
 
                 Content = stack;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string eeee = ex.Message;
             }
         }
 
