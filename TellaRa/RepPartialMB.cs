@@ -67,7 +67,7 @@ namespace TellaRa
                     var blayout = new Formats.TMStackLayout(true, true);
                     LV = new Formats.TMRepPartialList();
                     LoadList();
-                    LV.ItemTapped += tr;
+                    LV.ItemTapped += LV_ItemTapped;
                     blayout.Children.Add(LV);
                     var total = new Formats.TMStackLayout(true, true);
                     total.Children.Add(Header);
@@ -217,7 +217,7 @@ namespace TellaRa
             {
             }
         }
-        async void tr(object sender, ItemTappedEventArgs args)
+        async void LV_ItemTapped(object sender, ItemTappedEventArgs args)
         {
             var a = args.Item as ViewCells.ReportPartialMBData;
             if (a == null || a.SortString == null)
