@@ -222,7 +222,7 @@ namespace TellaRa
             var a = args.Item as ViewCells.ReportPartialMBData;
             if (a == null || a.SortString == null)
                 return;
-            var badgeandRecno = a.SortString.ToString().Split('~');
+            var badgeandRecno = a.SortString.Split('~');
             var pMBs = App.Database.GetPartials(badgeandRecno[1]);
             var pMB = pMBs.FirstOrDefault(pb => pb.BadgeNumber == badgeandRecno[0]);
             if(pMB != null)
