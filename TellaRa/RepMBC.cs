@@ -24,13 +24,13 @@ namespace TellaRa
 
 		private async void LoadToolBar()
 		{
-			var saveItem = new ToolbarItem
+			var homeItem = new ToolbarItem
 			{
 				Icon = "home.png",
 				Name = "Home",
 				Command = new Command(goHome),
 			};
-			ToolbarItems.Add(saveItem);
+			ToolbarItems.Add(homeItem);
 		}
 
 		private async void goHome()
