@@ -15,20 +15,20 @@ namespace TellaRa
         public AdvPartialAdd(AdvPageData pageData)
         {
             DependencyService.Get<ISQLite>().GetConnection();
-            List<Settings> list = App.Database.GetSettings().ToList();
+            List<Settings> settings = App.Database.GetSettings().ToList();
             List<AdvMeritBadge> meritBadges = new List<AdvMeritBadge>();
-            if (list.Count > 0)
+            if (settings.Count > 0)
             {
-                if (list[0].Server.ToLower() != "tmweb")
+                if (settings[0].Server.ToLower() != "tmweb")
                 {
-                    foreach (MeritBadge badge2 in App.Database.GetMeritBadges().OrderBy((MeritBadge m) => m.Name).ToList())
+                    foreach (MeritBadge badge in App.Database.GetMeritBadges().OrderBy((MeritBadge m) => m.Name).ToList())
                     {
                         meritBadges.Add(new AdvMeritBadge
                         {
-                            Name = badge2.Name,
-                            Number = badge2.Number,
-                            Reqts = badge2.Requirements,
-                            Year = badge2.Year
+                            Name = badge.Name,
+                            Number = badge.Number,
+                            Reqts = badge.Requirements,
+                            Year = badge.Year
                         });
                     }
                 }
@@ -43,11 +43,11 @@ namespace TellaRa
             PickerBadges = new TMPicker();
             PickerBadges.Title = "Badges";
             PickerBadges.VerticalOptions = LayoutOptions.CenterAndExpand;
-            foreach (AdvMeritBadge item2 in meritBadges)
+            foreach (AdvMeritBadge badge in meritBadges)
             {
-                if (!item2.Name.Contains("#") & (item2.Name != ""))
+                if (!badge.Name.Contains("#") & (badge.Name != ""))
                 {
-                    PickerBadges.Items.Add(item2.Name);
+                    PickerBadges.Items.Add(badge.Name);
                 }
             }
             PickerBadges.Items.Insert(0, "Select Badge");
