@@ -123,17 +123,17 @@ namespace TellaRa
         #region PhoneClicked
         static async void PhoneClicked(Page page, string name, string number)
         {
-            var actionSheet = "";
+            var error = "";
             if (await page.DisplayAlert("Call or Text", "Would you like to call or text " + number + "?", "Call", "Text"))
             {
-                actionSheet = TSIFunctions.Call(name, number);
+                error = TSIFunctions.Call(name, number);
             }
             else
             {
-                actionSheet = TSIFunctions.Text(number);
+                error = TSIFunctions.Text(number);
             }
-            if (actionSheet != "")
-                await page.DisplayAlert("error", actionSheet, "OK");
+            if (error != "")
+                await page.DisplayAlert("error", error, "OK");
         }
         #endregion
         #region EmailClicked
