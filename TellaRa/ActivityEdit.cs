@@ -191,10 +191,10 @@ namespace TellaRa
 				}
 			}
 
-			datepicker.Date = Convert.ToDateTime(_activity.StartDate);
+			datepicker.Date = Convert.ToDateTime(_activity.StartDate, System.Globalization.CultureInfo.InvariantCulture);
 
 			StartTime.Time = new TimeSpan(0, 0, 0);
-			EndTime.Time = new TimeSpan(11, 59, 0);
+			EndTime.Time = new TimeSpan(23, 59, 0);
 
 			if (_activity.StartTime.IsDate() == true)
 			{
@@ -261,7 +261,7 @@ namespace TellaRa
 							EntryAmount.Text = EntryAmount.Text.Left(4);
 							return;
 						}
-						EntryAmount.Text = b.ToString("####.#");
+						EntryAmount.Text = b.ToString("###0.#");
 					}
 				}
 				else
@@ -360,7 +360,7 @@ namespace TellaRa
 			{
 				_activity.SortString = _activity.StartDate + " " + _activity.StartTime;
 			}
-			_activity.SortString = Convert.ToDateTime(_activity.SortString).ToString("s");
+			_activity.SortString = Convert.ToDateTime(_activity.SortString, System.Globalization.CultureInfo.InvariantCulture).ToString("s");
 
 			App.Database.SaveItem(_activity);
 			await Navigation.PopAsync();

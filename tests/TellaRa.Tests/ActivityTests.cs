@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using TellaRa.Models;
 using Xunit;
@@ -35,6 +36,9 @@ namespace TellaRa.Tests
 		{
 			using var server = TestSupport.StartServer();
 			using var phone = TestSupport.SyncedPhone();
+			var hike = App.Database.GetActivities().Single(a => a.Title == "Winter Hike");
+			hike.EndTime = "";   // an activity from the web site without an end time
+			App.Database.SaveItem(hike);
 			OpenActivities(phone);
 			var day = System.DateTime.Today.AddDays(10);   // inside the list's last six months
 			var edit = phone.Do("toolbar Add");
@@ -55,13 +59,39 @@ namespace TellaRa.Tests
 
 			phone.Do("toolbar Edit");
 			phone.Do($"type {phone.Find("Title:") + 1} Ridge Hike");
+			phone.Do($"type {phone.Find("Miles:") + 1} 0.0");
 			Assert.Contains("label \"Ridge Hike\"", phone.Tap("\"Save\""));
-			Assert.Equal("-1", App.Database.GetActivities().Single(a => a.Title == "Ridge Hike").TSIRecno);
+			var edited = App.Database.GetActivities().Single(a => a.Title == "Ridge Hike");
+			Assert.Equal(("-1", "0"), (edited.TSIRecno, edited.Amount));
 
 			Assert.Contains("** Delete Activity?", phone.Do("toolbar Delete"));
 			var list = phone.Do("answer Yes");
 			Assert.Contains("list (6 rows)", list);
 			Assert.DoesNotContain("Ridge Hike", list);
+
+			// saved again without an end time set: the end of the day
+			OpenActivity(phone, "Winter Hike");
+			phone.Do("toolbar Edit");
+			phone.Tap("\"Save\"");
+			Assert.Equal("11:59 PM", Plain(App.Database.GetActivities().Single(a => a.Title == "Winter Hike").EndTime));
+		}
+
+		[Fact]
+		public void ActivityAddedAndEditedOnADayFirstPhoneKeepsItsDate()
+		{
+			using var server = TestSupport.StartServer();
+			using var phone = TestSupport.SyncedPhone();
+			OpenActivities(phone);
+			CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+			var day = System.DateTime.Today.AddDays(10);
+			phone.Do("toolbar Add");
+			phone.Do($"type {phone.Find("Title:") + 1} Ridge Walk");
+			phone.Do($"date {phone.Find("Activity Date:") + 1} {day:MM/dd/yy}");
+			phone.Tap("\"Save\"");
+			OpenActivity(phone, "Ridge Walk");
+			phone.Do("toolbar Edit");
+			phone.Tap("\"Save\"");
+			Assert.StartsWith($"{day:yyyy-MM-dd}T", App.Database.GetActivities().Single(a => a.Title == "Ridge Walk").SortString);
 		}
 
 		[Fact]
