@@ -315,6 +315,7 @@ namespace TellaRa
                     {
                         listSettings[0] = saveSettings;
                     }
+                    olduserid = saveSettings.UserID;
                 }
             }
             else

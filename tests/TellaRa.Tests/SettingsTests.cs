@@ -34,6 +34,7 @@ namespace TellaRa.Tests
 			phone.Do("answer No");
 			var saved = App.Database.GetSettings().Single();
 			Assert.Equal(("tmweb", "1001", "leader", "pass word!"), (saved.Server, saved.CustomerNumber, saved.UserID, saved.Password));
+			Assert.Contains("** Settings Saved:", phone.Tap("Save Changes"));   // the UserID declined to sync is no longer new
 		}
 
 		[Theory]
