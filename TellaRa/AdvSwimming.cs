@@ -88,7 +88,7 @@ namespace TellaRa
 			}
 
 			if (pickerSwimming.SelectedIndex > 0)
-				filter = filter.Where(scout => scout.SwimmingLevel == (pickerSwimming.SelectedIndex-1).ToString()).DefaultIfEmpty().ToList();
+				filter = filter.Where(scout => scout.SwimmingLevel == (pickerSwimming.SelectedIndex-1).ToString()).ToList();
 
 			LV.ItemsSource = filter;
 		}

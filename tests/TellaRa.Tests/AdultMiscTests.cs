@@ -86,6 +86,15 @@ namespace TellaRa.Tests
 			screen = phone.Tap("ChangesBoard.png");
 			Assert.Contains("row 0: Owen Patel", screen);
 			Assert.Contains("ScoutSwimming - Beginner | 05/01/26", screen);
+
+			// Lucas Kim, the only Learner, made a Swimmer: no scout is listed as Learner
+			phone.Do("toolbar Home");
+			phone.Tap("MiscSign.png");
+			phone.Tap("SwimmingBoard.png");
+			phone.TapRow("Lucas Kim");
+			Pick(phone, "Swimming Level", "Swimmer");
+			phone.Tap("\"OK\"");
+			Assert.Contains("list (0 rows)", Pick(phone, "Swimming Level", "Learner"));
 		}
 
 		[Fact]
