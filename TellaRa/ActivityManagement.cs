@@ -277,7 +277,7 @@ namespace TellaRa
 			}
 			catch (Exception ex)
 			{
-				string message = ex.Message.Replace(webstring, "LanroLix Web Service");
+				string message = webstring == null ? ex.Message : ex.Message.Replace(webstring, "LanroLix Web Service");
 				DisplayAlert("Download error", message, "OK");
 			}
 		}

@@ -268,13 +268,11 @@ namespace TellaRa
             }
             catch (FlurlHttpException e)
             {
-                e.Message.Replace(webstring, "LanroLix Web Service");
-                DisplayAlert("Download error", e.Message, "OK");
+                DisplayAlert("Download error", e.Message.Replace(webstring, "LanroLix Web Service"), "OK");
             }
             catch (Exception e)
             {
-                e.Message.Replace(webstring, "LanroLix Web Service");
-                DisplayAlert("Download error", e.Message, "OK");
+                DisplayAlert("Download error", e.Message.Replace(webstring, "LanroLix Web Service"), "OK");
             }
 
         }

@@ -62,6 +62,11 @@ namespace TellaRa.Tests
 				phone.Do("answer OK");
 				phone.Do("toolbar Home");
 
+				// the service answers the merit badge download with an HTTP error (404): the alert names the service, not the address called
+				var failed = phone.Sync(c => { if (c.Request.RequestUri.AbsolutePath.Contains("/GetMeritBadges/")) c.Request.Method = HttpMethod.Post; }, null);
+				Assert.Contains("** Download error: Call failed with status code 404 (Not Found): POST LanroLix Web Service", failed);
+				phone.Do("answer OK");   // the sync goes on: Sync Complete
+
 				// the web site answers one download with a message (the UserID changed there meanwhile): shown, the sync stops, nothing lost
 				foreach (var call in new[] { "/scoutList/", "/GetActivityData/" })
 				{
