@@ -178,7 +178,8 @@ namespace TellaRa
                 }
                 else
                 {
-                    return database.Insert(item);
+                    database.Insert(item);
+                    return item.ID;
                 }
             }
         }
@@ -194,7 +195,8 @@ namespace TellaRa
                 }
                 else
                 {
-                    return database.Insert(item);
+                    database.Insert(item);
+                    return item.ID;
                 }
             }
         }
@@ -210,7 +212,8 @@ namespace TellaRa
                 }
                 else
                 {
-                    return database.Insert(item);
+                    database.Insert(item);
+                    return item.ID;
                 }
             }
         }
@@ -225,7 +228,8 @@ namespace TellaRa
                     return item.ID;
                 }
 
-                return database.Insert(item);
+                database.Insert(item);
+                return item.ID;
 
             }
         }
@@ -241,7 +245,8 @@ namespace TellaRa
                 }
                 else
                 {
-                    return database.Insert(item);
+                    database.Insert(item);
+                    return item.ID;
                 }
             }
         }
@@ -257,7 +262,8 @@ namespace TellaRa
                 }
                 else
                 {
-                    return database.Insert(item);
+                    database.Insert(item);
+                    return item.ID;
                 }
             }
         }
@@ -273,7 +279,8 @@ namespace TellaRa
                 }
                 else
                 {
-                    return database.Insert(item);
+                    database.Insert(item);
+                    return item.ID;
                 }
             }
         }
@@ -289,7 +296,8 @@ namespace TellaRa
                 }
                 else
                 {
-                    return database.Insert(item);
+                    database.Insert(item);
+                    return item.ID;
                 }
             }
         }
@@ -305,7 +313,8 @@ namespace TellaRa
                     }
                     else
                     {
-                        return database.Insert(item);
+                        database.Insert(item);
+                        return item.ID;
                     }
             }
         }
@@ -321,7 +330,8 @@ namespace TellaRa
                 }
                 else
                 {
-                    return database.Insert(item);
+                    database.Insert(item);
+                    return item.ID;
                 }
             }
         }
@@ -337,7 +347,8 @@ namespace TellaRa
                 }
                 else
                 {
-                    return database.Insert(item);
+                    database.Insert(item);
+                    return item.ID;
                 }
             }
         }
@@ -353,7 +364,8 @@ namespace TellaRa
                 }
                 else
                 {
-                    return database.Insert(item);
+                    database.Insert(item);
+                    return item.ID;
                 }
             }
         }
@@ -369,7 +381,8 @@ namespace TellaRa
 				}
 				else
 				{
-					return database.Insert(item);
+					database.Insert(item);
+					return item.ID;
 				}
 			}
 		}
@@ -385,7 +398,8 @@ namespace TellaRa
                 }
                 else
                 {
-                    return database.Insert(item);
+                    database.Insert(item);
+                    return item.ID;
                 }
             }
         }
