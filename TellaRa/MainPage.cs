@@ -184,9 +184,9 @@ namespace TellaRa
 			this.Navigation.PushAsync(new SettingsSelect());
 		}
 
-		void ShowSyncPage()
+		async void ShowSyncPage()
 		{
-			UpLoadDownload();
+			await UpLoadDownload();
 		}
 
 		async Task UpLoadDownload()
