@@ -34,6 +34,7 @@ namespace TellaRa.Droid
             email.PutExtra(Intent.ExtraBcc, bcc);
             email.PutExtra(Intent.ExtraSubject, subject ?? string.Empty);
             email.PutExtra(Intent.ExtraText, body ?? string.Empty);
+            if (html) email.PutExtra(Intent.ExtraHtmlText, body ?? string.Empty);
             this.StartActivity(email);
 
         }
@@ -47,6 +48,7 @@ namespace TellaRa.Droid
             if (html)
             {
                 email.PutExtra(Intent.ExtraText, body);
+                email.PutExtra(Intent.ExtraHtmlText, body);
             }
             else
             {

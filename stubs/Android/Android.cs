@@ -62,6 +62,7 @@ namespace Android.Content
 		public const string ExtraBcc = "android.intent.extra.BCC";
 		public const string ExtraSubject = "android.intent.extra.SUBJECT";
 		public const string ExtraText = "android.intent.extra.TEXT";
+		public const string ExtraHtmlText = "android.intent.extra.HTML_TEXT";
 
 		readonly Dictionary<string, object> extras = new Dictionary<string, object>();
 		public string Action { get; }
