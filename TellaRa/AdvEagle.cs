@@ -174,8 +174,9 @@ namespace TellaRa
 					Content = page;
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				await DisplayAlert("Error", ex.Message, "OK");
 			}
 		}
 		void button_Clicked(object sender, EventArgs e)

@@ -163,8 +163,9 @@ namespace TellaRa
 					Content = content;
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				await DisplayAlert("Error", ex.Message, "OK");
 			}
 		}
 

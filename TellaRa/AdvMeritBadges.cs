@@ -129,8 +129,9 @@ namespace TellaRa
 					mainlayout.Children.Add(layout);
 					Content = mainlayout;
 				}
-			} catch (Exception)
+			} catch (Exception ex)
 			{
+				await DisplayAlert("Error", ex.Message, "OK");
 			}
 		}
 

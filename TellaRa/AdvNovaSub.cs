@@ -109,6 +109,7 @@ namespace TellaRa
                         }
                         catch (Exception)
                         {
+                            throw;
                         }
                     }
 
@@ -123,8 +124,9 @@ namespace TellaRa
                     base.Content = stackLayout;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await DisplayAlert("Error", ex.Message, "OK");
             }
         }
 

@@ -144,8 +144,9 @@ namespace TellaRa
                     Content = StackLayout;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await DisplayAlert("Error", ex.Message, "OK");
             }
         }
 

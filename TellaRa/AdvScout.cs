@@ -110,7 +110,8 @@ namespace TellaRa
 					detailsLayout.Children.Add (html);
 					Content = detailsLayout;
 				}
-			} catch (Exception) {
+			} catch (Exception ex) {
+				await DisplayAlert("Error", ex.Message, "OK");
 			}
 		}	
 		void button_Clicked (Object sender, EventArgs e)

@@ -162,8 +162,9 @@ namespace TellaRa
 					Content = content;
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				await DisplayAlert("Error", ex.Message, "OK");
 			}
 		}
 

@@ -136,8 +136,9 @@ namespace TellaRa
 
 				}
 				}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				await DisplayAlert("Error", ex.Message, "OK");
 			}
 
 		}

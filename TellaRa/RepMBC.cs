@@ -75,8 +75,9 @@ namespace TellaRa
 					Content = outerstack;
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				await DisplayAlert("Error", ex.Message, "OK");
 			}
 		}
 
@@ -164,8 +165,9 @@ namespace TellaRa
 				}
 				LV.ItemsSource = Retval;
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				DisplayAlert("Error", ex.Message, "OK");
 			}
 		}
 	}

@@ -75,8 +75,9 @@ namespace TellaRa
 					Content = outerstack;
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				await DisplayAlert("Error", ex.Message, "OK");
 			}
 		}
 		private void LoadList()

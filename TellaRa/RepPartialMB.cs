@@ -76,8 +76,9 @@ namespace TellaRa
                     Content = total;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await DisplayAlert("Error", ex.Message, "OK");
             }
         }
         private void PickerBadges_SelectedIndexChanged(object sender, EventArgs e)
@@ -213,8 +214,9 @@ namespace TellaRa
                 }
                 LV.ItemsSource = dataList;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DisplayAlert("Error", ex.Message, "OK");
             }
         }
         async void LV_ItemTapped(object sender, ItemTappedEventArgs args)
@@ -324,8 +326,9 @@ namespace TellaRa
                     Content = Layout;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await DisplayAlert("Error", ex.Message, "OK");
             }
         }
         async void LV_ItemTapped(object sender, ItemTappedEventArgs e)
@@ -415,8 +418,9 @@ namespace TellaRa
                     Content = Layout;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await DisplayAlert("Error", ex.Message, "OK");
             }
         }
         async void LV_ItemTapped(object sender, ItemTappedEventArgs e)

@@ -146,8 +146,9 @@ namespace TellaRa.Views
 
                 Content = stack;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DisplayAlert("Error", ex.Message, "OK");
             }
         }
 
