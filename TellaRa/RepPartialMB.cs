@@ -183,7 +183,7 @@ namespace TellaRa
                                         nC.ItemNumber = pMB.BadgeNumber + "," + k.ToString() + "," + pMB.Year;
                                         nC.Description = pMB.BadgeName;
                                         var chg = TSIFunctions.CheckChanges(nC);
-                                        if (chg != null)
+                                        if (chg != null && chg.Value == "True")
                                         {
                                             details.Append(listReqt[k] + ", ");
                                             compR = compR + "`" + listReqt[k] + "`"; //complete from db and change, not filled in, since it needs to be open reqts

@@ -103,6 +103,8 @@ namespace TellaRa.Tests
 			using var server = TestSupport.StartServer();
 			using var phone = TestSupport.SyncedPhone();
 			phone.Tap("MiscSign.png");
+			// 3c ticked and unticked again on Noah's page: still open
+			TSIFunctions.SaveChange(new Changes { TSIRecno = "102", ScoutName = "Noah Bennett", Item = "Partial", ItemNumber = "3,4,2022", Description = "Citizenship In Nation - Req't 3c", Value = "False" });
 			phone.Tap("ReportPartialMB.png");
 			var screen = Pick(phone, "Badges", "Citizenship In Nation*");
 			Assert.Contains("row 0: Noah Bennett | Reqt's Year: 2022\nComplete: 1, 2, 3a, 3b, 4a, \nReqt's Open: 3c,3d,4b", screen);
